@@ -27,10 +27,10 @@ internal partial class Module1
     internal static uint __exit_list_size_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    internal static unsafe void* __onexitbegin_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    internal static unsafe void* __onexitend_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe void* lockHandle;
@@ -38,32 +38,32 @@ internal partial class Module1
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int lockReferenceCount;
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int vw(ATL.k* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int vx(ATL.k* p0,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)] char p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint vy(char* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CPlex* vz(CPlex** p0, uint p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -79,164 +79,164 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CTormeraShareThread* wc(CTormeraShareThread* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowInvalidArgException();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* wd(ATL.k* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* we(ATL.k* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* wf(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe std.exception* wg(std.exception* p0, std.exception* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* @new(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void wh(std.l* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* wd(ATL.k* p0, ATL.k* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe char* wi(ATL.n* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* we(ATL.k* p0, ATL.k* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void wj(ATL.k* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.n* wk(ATL.n* p0, ATL.IAtlStringMgr* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void wl(ATL.n* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* wd(ATL.k* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void wm(std.exception* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void wn(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static extern unsafe bool wo(ATL.n* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint wp(CArchive* p0, void* p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void AfxThrowArchiveException(int p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void wq(CArchive* p0, void* p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint wr(CArchive* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void ws(CArchive* p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void wt(CStringList* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -257,49 +257,49 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int wx(CArtistWishList* p0, ATL.k* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int wy(CSingleLock* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CSingleLock* wz(CSingleLock* p0, CSyncObject* p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CSyncObject* xa(CSyncObject* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void xb(CSyncObject* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void xc(CStringList* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -315,7 +315,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CArtistWishList* xf(CArtistWishList* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -344,13 +344,13 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static extern unsafe bool xj(CMiniplayDlg* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int RedrawWindow(HWND__* p0, tagRECT* p1, HRGN__* p2, uint p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -361,13 +361,13 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void xl(StopWatch* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CWnd* xm(HWND__* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -378,7 +378,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe AFX_MODULE_STATE* AfxGetStaticModuleState();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -395,7 +395,7 @@ internal partial class Module1
     public static extern unsafe StopWatch* xp(StopWatch* p0, ATL.k* p1,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -450,7 +450,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CMoMainWnd* xz(CMoMainWnd* p0, CFeatures* p1, CWnd* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -461,25 +461,25 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void ya(CMoMainWnd* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* yb(ATL.k* p0, ATL.n* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int yc(ATL.k* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int yd(ATL.k* p0, int p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -545,7 +545,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void yq(CNeroFeature* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -561,7 +561,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ys();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -597,13 +597,13 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void yz(IRSConfigListener* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void zb(CMpSearchResultCollection* p0, ATL.k* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -662,13 +662,13 @@ internal partial class Module1
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p1,
         IMoProgress* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe char* _wcsdup(char* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -679,7 +679,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CResString* zo(CResString* p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -696,19 +696,19 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int zr(CPostProcessingConfig* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void zs(boost.cc* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void zt(IUsageStatistics* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -754,7 +754,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void aac(ATL.k* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -786,7 +786,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* GetUserLoginName(ATL.k* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -807,7 +807,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CLoggerEx* aai();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -833,7 +833,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void SetTraceLevel(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -854,19 +854,19 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void aam();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void aan();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void aao(CMoWPDManager* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -877,13 +877,13 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void aaq(CMOPApp* p0, RSConfig* p1, CRSModule* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void aar();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -954,7 +954,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void abe(CMoMainWnd* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -965,7 +965,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void abg(CMoMainWnd* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -981,79 +981,79 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CLoggerEx* abj(CLoggerEx* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int abk(ATL.k* p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxDetectRethrow(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void free(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int abl(ATL.n* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* yb(ATL.k* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int abm(ATL.k* p0, char* p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void abn(ATL.n* p0, char* p1, int p2, char* p3, int p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* wd(ATL.k* p0, ATL.IAtlStringMgr* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1087,13 +1087,13 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void abt(CCDWizardFeature* p0, CStringList* p1, ATL.k* p2, ATL.k* p3, ATL.k* p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe __POSITION* abu(CStringList* p0, char* p1, __POSITION* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1239,53 +1239,55 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void acu(CAudioCutterFeature* p0, RSConfig* p1, CRSModule* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void acv(CStringArray* p0, int p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void acw(CStringArray* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe CStringArray* acx(CStringArray* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int acy(char* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowOleException(int p0);
 
+    [System.Runtime.InteropServices.DllImport("MainModuleNative")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int InternalDllMain(HINSTANCE__* p0, uint p1, void* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int AfxIsModuleDll();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe HINSTANCE__* AfxGetInstanceHandleHelper();
 
+    [System.Runtime.InteropServices.DllImport("MainModuleNative")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1296,7 +1298,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _getFiberPtrId();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1307,91 +1309,67 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
-        CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void acz(string p0, System.Exception p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
-        CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void acz(string p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ada();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
-        CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void adb(System.Exception p0, System.Exception p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
-        CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void adc(System.EventHandler p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encode_pointer(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _decode_pointer(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encoded_null();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe ATL.k* wd(ATL.k* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int crExceptionFilter(uint p0, _EXCEPTION_POINTERS* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1402,19 +1380,19 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void SafeShowMessageBox(char* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int TerminateProcess(void* p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void OutputDebugStringW(char* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1426,19 +1404,19 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static extern unsafe bool WriteMiniDump(_EXCEPTION_POINTERS* p0, ATL.k* p1, _MINIDUMP_TYPE p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int crGetLastErrorMsgW(char* p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern uint GetLastError();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true,
+    [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1518,7 +1496,7 @@ internal partial class Module1
 
     internal static unsafe CMiniplayData.ETabComponent GetTabComponent(CMiniplayData* self)
     {
-        CMiniplayData.ETabComponent tab = (CMiniplayData.ETabComponent)*(int*)((nint)self + 20);
+        CMiniplayData.ETabComponent tab = (CMiniplayData.ETabComponent)(*(int*)((nint)self + 20));
         return tab;
     }
 
@@ -2588,7 +2566,7 @@ internal partial class Module1
         if (InitializeLock() == expected)
         {
             System.IntPtr table = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(table.ToPointer());
+            __onexitbegin_app_domain = (void*)_encode_pointer(table.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32U;
         }

@@ -12,8 +12,8 @@ using Wishlist;
 using IxroVex.Discography;
 using IxroVex.SearchProposal;
 using AmazonPurchase;
-using AudialsItems;
-using AudialsItems.TagWriter;
+using TormeraItems;
+using TormeraItems.TagWriter;
 
 using g = global::AmazonPurchase;
 using System.Linq;
@@ -118,7 +118,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
     private AmazonPlugin amazonPurchasePlugin;
     private AmazonSearcher amazonSearcher;
 
-    private unsafe IAudialsManager* m_pAudialsManager;
+    private unsafe ITormeraManager* m_pTormeraManager;
 
     private uint m_nArtistDiscographyTicks = 0;
 
@@ -363,7 +363,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
             {
                 if (!isAutomaticAmazonLogin)
                 {
-                    amrslt = Module1.ShowAmazonLoginMessageBox(this.m_pAudialsManager);
+                    amrslt = Module1.ShowAmazonLoginMessageBox(this.m_pTormeraManager);
                     if (amrslt == g.AmazonMessageBoxResult.AMR_Login)
                     {
                         amazonPurchasePlugin.Login();
@@ -436,7 +436,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
 
         tracksRetriever = null;
         searchResultsAlbum = album as SearchResultsAlbum;
-        cRetriever = new CoverRetriever(searchResultsAlbum.CoverUrl, searchResultsAlbum.AmazonId, m_pAudialsManager);
+        cRetriever = new CoverRetriever(searchResultsAlbum.CoverUrl, searchResultsAlbum.AmazonId, m_pTormeraManager);
         searchResultsAlbum.RetrieveCover(cRetriever);
 
         tracksRetriever = new TracksRetriever(new MusicBrainzProperties(
@@ -766,9 +766,9 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
                 result = (SearchResult)resultEnumerator.Current;
                 // Only items that are still processing get a cancel request; others are left
                 // unchanged.
-                if (result.AudialsItem.IsProcessing)
+                if (result.TormeraItem.IsProcessing)
                 {
-                    result.AudialsItem.RequestAction(ManagedAudialsItemState.Action.AC_CANCEL);
+                    result.TormeraItem.RequestAction(ManagedTormeraItemState.Action.AC_CANCEL);
                 }
             }
         }
@@ -984,7 +984,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
 
     public virtual unsafe void UnInitialize()
     {
-        m_pAudialsManager = null;
+        m_pTormeraManager = null;
         amazonSearcher.UpdateAmazonUsageStatistics();
         amazonPurchasePlugin.ShutDown();
     }
@@ -1102,7 +1102,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
         g.AmazonMessageBoxResult amrslt = g.AmazonMessageBoxResult.AMR_DoNotShowAgain;
         if (!automatic)
         {
-            amrslt = Module1.ShowAmazonDeactivateMessageBox(this.m_pAudialsManager, amazonPurchasePlugin.LoginCheck());
+            amrslt = Module1.ShowAmazonDeactivateMessageBox(this.m_pTormeraManager, amazonPurchasePlugin.LoginCheck());
         }
         // Zero means the dialog was dismissed with no choice, so purchase stays active; in
         // automatic mode the preset result always deactivates it.
@@ -1139,7 +1139,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
             // "19,50 EUR" whatever the user's locale is.
             strprice = String.Format("{0} {1}", price.ToString("N", CultureInfo.GetCultureInfo("de-DE") ), currency);
             g.AmazonMessageBoxResult amrslt
-                = Module1.ShowAmazonBuyMessageBox(this.m_pAudialsManager, amazonPurchasePlugin.LoginCheck(), content, strprice);
+                = Module1.ShowAmazonBuyMessageBox(this.m_pTormeraManager, amazonPurchasePlugin.LoginCheck(), content, strprice);
             
             result = (g.AmazonMessageBoxResult.AMR_Buy == amrslt) ? true : false;
         }
@@ -1236,12 +1236,12 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
         {
             if (e.Status == InstallEventArgs.installStatus.IST_OK)
             {
-                Module1.ShowAmazonDownloaderInstalledMessageBox(this.m_pAudialsManager);
+                Module1.ShowAmazonDownloaderInstalledMessageBox(this.m_pTormeraManager);
                 IsAmazonPurchaseActive = true;
             }
             else if (e.Status == InstallEventArgs.installStatus.IST_Failed)
             {
-                Module1.ShowAmazonDownloaderInstallFailedMessageBox(this.m_pAudialsManager);
+                Module1.ShowAmazonDownloaderInstallFailedMessageBox(this.m_pTormeraManager);
             }
         }
     }
@@ -1259,7 +1259,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
         { }
         else if (e.Status == LoginEventArgs.loginStatus.LST_ProtocolError)
         {
-            amrslt = Module1.ShowAmazonLoginErrorMessageBox(this.m_pAudialsManager, e.ErrMessage);
+            amrslt = Module1.ShowAmazonLoginErrorMessageBox(this.m_pTormeraManager, e.ErrMessage);
             if (amrslt == g.AmazonMessageBoxResult.AMR_Login)
             {
                 amazonPurchasePlugin.Login();
@@ -1286,7 +1286,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
             }
             else
             {
-                if (Module1.ShowAmazonDownloaderInstallMessageBox(this.m_pAudialsManager) == g.AmazonMessageBoxResult.AMR_Install)
+                if (Module1.ShowAmazonDownloaderInstallMessageBox(this.m_pTormeraManager) == g.AmazonMessageBoxResult.AMR_Install)
                 {
                     amazonPurchasePlugin.AMD_Install();
                 }

@@ -39,6 +39,7 @@ namespace SearchMusic
             // Subscribed only after the saved settings are loaded, so restoring them does not
             // write them back or trigger a refilter.
             filter.PropertyChanged += filter_PropertyChanged;
+            Reset();
         }
 
         /// <summary>

@@ -1,0 +1,10 @@
+namespace ManagedInterfaces
+{
+    /// <summary>
+    /// The icons a tab shows.
+    /// </summary>
+    public interface ITabIconStates
+    {
+        bool PlayingIconShouldBeVisible { set; }
+    }
+}

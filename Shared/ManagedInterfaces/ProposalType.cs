@@ -1,0 +1,12 @@
+namespace ManagedInterfaces
+{
+    /// <summary>
+    /// What a search proposal names.
+    /// </summary>
+    public enum ProposalType
+    {
+        Artist,
+        Album,
+        Track
+    }
+}

@@ -1,0 +1,65 @@
+// Stand-in (stubs/SearchMusicNative): the program's recording engine (not rebuilt). It takes a
+// recording job for a found track and keeps the item's state processing until the job is done or
+// cancelled; it records nothing.
+using System;
+using System.Collections.Generic;
+using TormeraItems;
+using TormeraItems.TagWriter;
+
+/// <summary>
+/// The recording engine: the jobs it holds.
+/// </summary>
+public static unsafe class CSMRecorder
+{
+    private static readonly object s_lock = new object();
+    private static readonly List<ManagedTormeraItemState> s_jobs = new List<ManagedTormeraItemState>();
+
+    /// <summary>
+    /// Takes a recording job; the item's state processes until Finish or a cancel request.
+    /// </summary>
+    public static void Record(CSMTrackItem* item, ManagedTormeraItemState state, TrackTags tags, bool video)
+    {
+        if (item == null || state == null)
+        {
+            throw new ArgumentNullException(item == null ? "item" : "state");
+        }
+        lock (s_lock)
+        {
+            state.IsProcessing = true;
+            state.ActionRequested += OnActionRequested;
+            s_jobs.Add(state);
+        }
+    }
+
+    /// <summary>
+    /// The jobs still processing.
+    /// </summary>
+    public static int RunningJobs
+    {
+        get { lock (s_lock) { return s_jobs.Count; } }
+    }
+
+    /// <summary>
+    /// Ends the job of the item as done.
+    /// </summary>
+    public static void Finish(ManagedTormeraItemState state)
+    {
+        lock (s_lock)
+        {
+            if (s_jobs.Remove(state))
+            {
+                state.ActionRequested -= OnActionRequested;
+                state.IsProcessing = false;
+            }
+        }
+    }
+
+    private static void OnActionRequested(object sender, EventArgs e)
+    {
+        ManagedTormeraItemState state = (ManagedTormeraItemState)sender;
+        if (state.RequestedAction == ManagedTormeraItemState.Action.AC_CANCEL)
+        {
+            Finish(state);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using Services;
+using Xunit;
+
+namespace IxroVex.Tests
+{
+    /// <summary>
+    /// Starts the web service stand-in once and points the standard proxy at it; the tests that reach
+    /// the services share it and run one after another.
+    /// </summary>
+    public sealed class ServicesFixture : IDisposable
+    {
+        public ServicesFixture()
+        {
+            Services = WebServiceStandIn.Start();
+            WebRequest.DefaultWebProxy = Services.Proxy;
+        }
+
+        public WebServiceStandIn Services { get; private set; }
+
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            Services.Stop();
+        }
+    }
+
+    [CollectionDefinition("services")]
+    public sealed class ServicesCollection : ICollectionFixture<ServicesFixture>
+    {
+    }
+}
