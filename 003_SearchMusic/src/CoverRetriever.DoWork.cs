@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.IO;
+using System.Net;
 
 namespace SearchMusic
 {
@@ -9,12 +11,32 @@ namespace SearchMusic
     public partial class CoverRetriever
     {
         /// <summary>
-        /// Fetches the cover and sets the local path of the image as the result.
+        /// Fetches the cover and sets the local path of the image as the result; no result without
+        /// a cover URL.
         /// </summary>
-        /// <remarks>Minimal until the artist search is written (issue 4).</remarks>
         private void DoWork(object sender, DoWorkEventArgs e)
         {
-            throw new NotSupportedException("The cover fetch is not written yet.");
+            if (String.IsNullOrEmpty(m_coverUrl))
+            {
+                return;
+            }
+            Uri coverUri = new Uri(m_coverUrl);
+            string folder = Path.Combine(Path.GetTempPath(), "SearchMusicCovers");
+            Directory.CreateDirectory(folder);
+            string coverPath = Path.Combine(folder, coverUri.Host + "_" + Path.GetFileName(coverUri.LocalPath));
+            // Written beside the cover first, so a reader never sees half a file.
+            string partPath = coverPath + "." + Guid.NewGuid().ToString("N");
+#pragma warning disable SYSLIB0014
+            WebRequest request = WebRequest.Create(coverUri);
+#pragma warning restore SYSLIB0014
+            using (WebResponse response = request.GetResponse())
+            using (Stream image = response.GetResponseStream())
+            using (FileStream file = File.Create(partPath))
+            {
+                image.CopyTo(file);
+            }
+            File.Move(partPath, coverPath, true);
+            e.Result = coverPath;
         }
     }
 }

@@ -61,10 +61,49 @@ namespace SearchMusic
         /// <summary>
         /// Finds the id of the best-matching artist (e.Argument: the name); null when none matches.
         /// </summary>
-        /// <remarks>Minimal until the artist search is written (issue 4).</remarks>
-        private void DoWork_RetrieveBestArtist(object sender, DoWorkEventArgs e)
+        /// <remarks>
+        /// The metadata service is asked for the name and for each other spelling the artist-synonym
+        /// object gives; the artist with the highest score wins.
+        /// </remarks>
+        private unsafe void DoWork_RetrieveBestArtist(object sender, DoWorkEventArgs e)
         {
-            throw new NotSupportedException("The artist lookup is not written yet.");
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            string bestArtistId = null;
+            int bestScore = 0;
+            global::CMusicBrainz musicBrainz = default(global::CMusicBrainz);
+            global::CMusicBrainz.Init(&musicBrainz, this.searchMusicBusinessLogic.GetMusicBrainzWebServiceUrl(), this.searchMusicBusinessLogic.GetHTTPProxy());
+            try
+            {
+                foreach (string spelling in global::CArtistSynonyme.GetSynonymes(this.artistSynonyme, (string)e.Argument))
+                {
+                    if (worker.CancellationPending)
+                    {
+                        break;
+                    }
+                    // Columns: artist id, name, score.
+                    foreach (string[] artist in global::CMusicBrainz.Query(&musicBrainz, "artist", "name", spelling))
+                    {
+                        int score;
+                        if (artist.Length >= 3 && int.TryParse(artist[2], out score) && score > bestScore)
+                        {
+                            bestScore = score;
+                            bestArtistId = artist[0];
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                global::CMusicBrainz.Release(&musicBrainz);
+            }
+            if (worker.CancellationPending)
+            {
+                e.Cancel = true;
+            }
+            else
+            {
+                e.Result = bestArtistId;
+            }
         }
 
         /// <summary>

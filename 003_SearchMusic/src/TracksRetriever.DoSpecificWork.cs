@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace SearchMusic
 {
@@ -10,10 +11,20 @@ namespace SearchMusic
         /// <summary>
         /// The tracks of the release SearchedItem as SearchResultsTrack[], numbered from 1.
         /// </summary>
-        /// <remarks>Minimal until the artist search is written (issue 4).</remarks>
         protected sealed override unsafe object DoSpecificWork(global::CMusicBrainz* musicBrainz)
         {
-            throw new NotSupportedException("The tracks query is not written yet.");
+            List<SearchResultsTrack> tracks = new List<SearchResultsTrack>();
+            // Columns: number, artist, title, length; in the release's order.
+            foreach (string[] row in global::CMusicBrainz.Query(musicBrainz, "track", "release", SearchedItem))
+            {
+                if (row.Length >= 3)
+                {
+                    SearchResultsTrack track = new SearchResultsTrack(row[1], row[2]);
+                    track.SequenceNumber = (ushort)(tracks.Count + 1);
+                    tracks.Add(track);
+                }
+            }
+            return tracks.ToArray();
         }
     }
 }

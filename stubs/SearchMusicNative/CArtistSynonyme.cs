@@ -1,6 +1,7 @@
 // Stand-in (stubs/SearchMusicNative): the native artist-synonym object that the model allocates once
-// and frees on dispose. Unmanaged; the artist search adds what it resolves.
+// and frees on dispose. Unmanaged; it gives the other spellings of a name that the artist search tries.
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 /// <summary>
@@ -18,14 +19,57 @@ public unsafe struct CArtistSynonyme
     {
         CArtistSynonyme* synonyme = (CArtistSynonyme*)Marshal.AllocHGlobal(sizeof(CArtistSynonyme));
         *synonyme = default(CArtistSynonyme);
+        lock (s_lock)
+        {
+            s_live.Add((IntPtr)synonyme);
+        }
         return synonyme;
     }
 
     /// <summary>
-    /// Frees what the object holds (not the object itself).
+    /// Frees what the object holds (not the object itself). Like a debug heap, it refuses an object
+    /// that is already freed.
     /// </summary>
     public static void Destruct(CArtistSynonyme* synonyme)
     {
-        NativeStrings.Free(&synonyme->m_pszArtist);
+        lock (s_lock)
+        {
+            if (!s_live.Remove((IntPtr)synonyme))
+            {
+                throw new InvalidOperationException("The artist-synonym object is already freed.");
+            }
+            NativeStrings.Free(&synonyme->m_pszArtist);
+        }
     }
+
+    /// <summary>
+    /// The name as given, then its other spelling: the article "The" moved to the end
+    /// ("Lanterns, The"), moved to the front, or added.
+    /// </summary>
+    public static List<string> GetSynonymes(CArtistSynonyme* synonyme, string artist)
+    {
+        string name = artist.Trim();
+        lock (s_lock)
+        {
+            NativeStrings.Set(&synonyme->m_pszArtist, name);
+        }
+        List<string> spellings = new List<string>();
+        spellings.Add(name);
+        if (name.StartsWith("The ", StringComparison.OrdinalIgnoreCase))
+        {
+            spellings.Add(name.Substring(4) + ", The");
+        }
+        else if (name.EndsWith(", The", StringComparison.OrdinalIgnoreCase))
+        {
+            spellings.Add("The " + name.Substring(0, name.Length - 5));
+        }
+        else
+        {
+            spellings.Add("The " + name);
+        }
+        return spellings;
+    }
+
+    private static readonly object s_lock = new object();
+    private static readonly HashSet<IntPtr> s_live = new HashSet<IntPtr>();
 }
