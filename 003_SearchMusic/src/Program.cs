@@ -497,6 +497,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
         {
             Module1.DestructArtistSynonyme(this.artistSynonyme);
             Module1.delete(this.artistSynonyme);
+            this.artistSynonyme = null;
         }
     }
 

@@ -1,15 +1,20 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using BelsaTra.ArtistBrowser;
 using ManagedInterfaces;
 
 namespace BelsaTra.DataBase
 {
     /// <summary>
-    /// Reads the program's track database file (artists, albums, tracks).
+    /// Reads the program's track database file (artists, albums, tracks). The file holds one track
+    /// a line, "artist TAB album TAB title"; lines starting with '#' are comments. A file that does
+    /// not exist yet is an empty database.
     /// </summary>
     public class RtdbDbFacade : IDisposable
     {
         #region members
-        private string m_path;
+        private List<string[]> m_tracks = new List<string[]>();
         #endregion
 
         /// <summary>
@@ -17,25 +22,43 @@ namespace BelsaTra.DataBase
         /// </summary>
         public RtdbDbFacade(string path)
         {
-            this.m_path = path;
+            if (!String.IsNullOrEmpty(path) && File.Exists(path))
+            {
+                foreach (string line in File.ReadAllLines(path))
+                {
+                    string[] fields = line.Split('\t');
+                    if (!line.StartsWith("#") && fields.Length == 3)
+                    {
+                        this.m_tracks.Add(fields);
+                    }
+                }
+            }
         }
 
         /// <summary>
-        /// Artists, albums and tracks whose names start with the fuzzy text, at most max of them.
+        /// Artists, albums and tracks whose fuzzy name or one of its words starts with the fuzzy
+        /// text, at most max of each kind, each kind in the order of its names. An album's details
+        /// are its artist, a track's details its album; a track on two albums is listed twice.
         /// </summary>
-        /// <remarks>Minimal until the proposals work reads the file: finds nothing.</remarks>
         public SearchProposalItemInterface[] GetFilterProposals(string fuzzyText, uint max)
         {
-            return new SearchProposalItemInterface[0];
+            List<SearchProposalItemInterface> result = new List<SearchProposalItemInterface>();
+            result.AddRange(Find(ProposalType.Artist, 0, -1, fuzzyText, max));
+            result.AddRange(Find(ProposalType.Album, 1, 0, fuzzyText, max));
+            result.AddRange(Find(ProposalType.Track, 2, 1, fuzzyText, max));
+            return result.ToArray();
         }
 
         /// <summary>
-        /// True when the database holds a track with this artist and title.
+        /// True when the database holds a track with this artist and title, compared in their
+        /// fuzzy forms.
         /// </summary>
-        /// <remarks>Minimal until the proposals work reads the file: finds nothing.</remarks>
         public bool ContainsTrack(string artist, string title)
         {
-            return false;
+            string fuzzyArtist = new FuzzyStringComparer(artist).FuzzyText;
+            string fuzzyTitle = new FuzzyStringComparer(title).FuzzyText;
+            return this.m_tracks.Exists(t => new FuzzyStringComparer(t[0]).FuzzyText == fuzzyArtist
+                                          && new FuzzyStringComparer(t[2]).FuzzyText == fuzzyTitle);
         }
 
         /// <summary>
@@ -43,7 +66,62 @@ namespace BelsaTra.DataBase
         /// </summary>
         public void Dispose()
         {
-            this.m_path = null;
+            this.m_tracks = new List<string[]>();
+        }
+
+        /// <summary>
+        /// The distinct (name, details) pairs of one column whose names match, sorted, at most max.
+        /// </summary>
+        private List<Proposal> Find(ProposalType type, int nameColumn, int detailsColumn, string fuzzyText, uint max)
+        {
+            List<Proposal> found = new List<Proposal>();
+            foreach (string[] track in this.m_tracks)
+            {
+                string fuzzyName = new FuzzyStringComparer(track[nameColumn]).FuzzyText;
+                Proposal proposal = new Proposal(type, track[nameColumn], detailsColumn < 0 ? String.Empty : track[detailsColumn]);
+                if (fuzzyText.Length > 0 && (fuzzyName.StartsWith(fuzzyText, StringComparison.Ordinal) || fuzzyName.Contains(" " + fuzzyText))
+                    && !found.Exists(p => p.Name == proposal.Name && p.Details == proposal.Details))
+                {
+                    found.Add(proposal);
+                }
+            }
+            found.Sort((a, b) => String.Compare(a.Name + "\t" + a.Details, b.Name + "\t" + b.Details, StringComparison.OrdinalIgnoreCase));
+            return found.GetRange(0, (int)Math.Min((uint)found.Count, max));
+        }
+
+        /// <summary>
+        /// A proposal read from the database; equal to any proposal of the same type and name.
+        /// </summary>
+        private sealed class Proposal : SearchProposalItemInterface
+        {
+            public Proposal(ProposalType type, string name, string details)
+            {
+                this.Type = type;
+                this.Name = name;
+                this.Details = details;
+            }
+
+            public ProposalType Type { get; private set; }
+
+            public string Name { get; private set; }
+
+            public string Details { get; private set; }
+
+            public override bool Equals(object obj)
+            {
+                SearchProposalItemInterface other = obj as SearchProposalItemInterface;
+                return other != null && other.Type == this.Type && String.Equals(other.Name, this.Name, StringComparison.OrdinalIgnoreCase);
+            }
+
+            public override int GetHashCode()
+            {
+                return (this.Name ?? String.Empty).ToUpperInvariant().GetHashCode() ^ (int)this.Type;
+            }
+
+            public override string ToString()
+            {
+                return this.Name;
+            }
         }
     }
 }

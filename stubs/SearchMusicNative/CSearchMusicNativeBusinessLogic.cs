@@ -1,6 +1,7 @@
 // Stand-in (stubs/SearchMusicNative): the native business logic of the search screen, as far as the
 // managed proxy calls it: its settings (kept in CSMSettingsFile), the track buyer and the extra info
-// of a found track. The search engine itself joins here with the result intake.
+// of a found track (from the engine's clips, see CSMClipCatalogue). The search engine itself joins here
+// with the result intake.
 using System;
 
 /// <summary>
@@ -65,14 +66,28 @@ public unsafe class CSearchMusicNativeBusinessLogic
     }
 
     /// <summary>
-    /// Fills the item's extra info and fetches its preview.
+    /// Fills the item's extra info from what the search engine knows about its clip (an unknown
+    /// clip stays as it is). The stand-in fetches no preview image, so the preview path stays empty.
     /// </summary>
-    /// <remarks>Minimal until the extra-info work: leaves the item as it is.</remarks>
     public void RetrieveExtraInfoAndPreview(CSMTrackItem* item)
     {
         if (item == null)
         {
             throw new ArgumentNullException("item");
+        }
+        string[] clip = CSMClipCatalogue.Find(NativeStrings.Read(item->m_pszClipUID));
+        if (clip != null)
+        {
+            NativeStrings.Set(&item->m_pszDuration, clip[CSMClipCatalogue.Duration]);
+            NativeStrings.Set(&item->m_pszUploadDate, clip[CSMClipCatalogue.UploadDate]);
+            NativeStrings.Set(&item->m_pszNoOfViews, clip[CSMClipCatalogue.Views]);
+            NativeStrings.Set(&item->m_pszCommentCount, clip[CSMClipCatalogue.Comments]);
+            NativeStrings.Set(&item->m_pszLikesCount, clip[CSMClipCatalogue.Likes]);
+            NativeStrings.Set(&item->m_pszDislikesCount, clip[CSMClipCatalogue.Dislikes]);
+            NativeStrings.Set(&item->m_pszDescription, clip[CSMClipCatalogue.Description]);
+            NativeStrings.Set(&item->m_pszCategories, clip[CSMClipCatalogue.Categories]);
+            NativeStrings.Set(&item->m_pszTags, clip[CSMClipCatalogue.Tags]);
+            item->m_nUserRating = int.Parse(clip[CSMClipCatalogue.UserRating], System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in (stubs/SearchMusicNative): the store plugin (billing and sign-in; not rebuilt). Nobody is
 // logged in, the store's downloader is not installed and cannot be installed, nothing is bought.
-// Only a test's own call (TestLogin, TestInstallDownloader) changes that.
+// Only a test's own call (TestLogin, TestInstallDownloader: what the user would do in the sign-in and
+// install dialogs, used once by the next plugin that asks) changes that.
 using System;
 
 namespace AmazonPurchase
@@ -10,6 +11,10 @@ namespace AmazonPurchase
     /// </summary>
     public class AmazonPlugin
     {
+        private static readonly object s_lock = new object();
+        private static string s_testAccount;
+        private static bool s_testInstall;
+
         private string login = string.Empty;
         private bool downloaderInstalled;
         private bool shutDown;
@@ -27,11 +32,26 @@ namespace AmazonPurchase
         }
 
         /// <summary>
-        /// Asks the user to log in; the sign-in is not available, so the login does not happen.
+        /// Asks the user to log in; the sign-in is not available, so the login does not happen
+        /// unless a test gave the account (TestLogin).
         /// </summary>
         public void Login()
         {
-            RaiseLogin(new LoginEventArgs(LoginEventArgs.loginStatus.LST_NoOk, string.Empty));
+            string account;
+            lock (s_lock)
+            {
+                account = s_testAccount;
+                s_testAccount = null;
+            }
+            if (string.IsNullOrEmpty(account))
+            {
+                RaiseLogin(new LoginEventArgs(LoginEventArgs.loginStatus.LST_NoOk, string.Empty));
+            }
+            else
+            {
+                this.login = account;
+                RaiseLogin(new LoginEventArgs(LoginEventArgs.loginStatus.LST_OK, string.Empty));
+            }
         }
 
         /// <summary>
@@ -63,29 +83,42 @@ namespace AmazonPurchase
         }
 
         /// <summary>
-        /// Installs the store's downloader; not available here, so the install fails.
+        /// Installs the store's downloader; not available here, so the install fails unless a test
+        /// allowed it (TestInstallDownloader).
         /// </summary>
         public void AMD_Install()
         {
-            RaiseInstall(new InstallEventArgs(InstallEventArgs.installOperation.IOP_AMD, InstallEventArgs.installStatus.IST_Failed));
+            bool install;
+            lock (s_lock)
+            {
+                install = s_testInstall;
+                s_testInstall = false;
+            }
+            this.downloaderInstalled = this.downloaderInstalled || install;
+            RaiseInstall(new InstallEventArgs(InstallEventArgs.installOperation.IOP_AMD,
+                install ? InstallEventArgs.installStatus.IST_OK : InstallEventArgs.installStatus.IST_Failed));
         }
 
         /// <summary>
-        /// Test only: the given account logs in.
+        /// Test only: the next Login of a plugin signs in this account (null: the script is dropped).
         /// </summary>
-        public void TestLogin(string account)
+        public static void TestLogin(string account)
         {
-            this.login = account;
-            RaiseLogin(new LoginEventArgs(LoginEventArgs.loginStatus.LST_OK, string.Empty));
+            lock (s_lock)
+            {
+                s_testAccount = account;
+            }
         }
 
         /// <summary>
-        /// Test only: the downloader gets installed.
+        /// Test only: the next AMD_Install of a plugin succeeds (false: the script is dropped).
         /// </summary>
-        public void TestInstallDownloader()
+        public static void TestInstallDownloader(bool install = true)
         {
-            this.downloaderInstalled = true;
-            RaiseInstall(new InstallEventArgs(InstallEventArgs.installOperation.IOP_AMD, InstallEventArgs.installStatus.IST_OK));
+            lock (s_lock)
+            {
+                s_testInstall = install;
+            }
         }
 
         private void RaiseLogin(LoginEventArgs e)
