@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading;
 using AutoRip;
 using IxroVex;
@@ -20,6 +19,7 @@ using Services;
 
 namespace IxroVexExample
 {
+    /// <summary>Runs part 001's six jobs against the web service stand-in and prints the results.</summary>
     internal static class Program
     {
         private static void Main()
@@ -32,11 +32,7 @@ namespace IxroVexExample
                 // 1. song file server
                 string song = Path.GetTempFileName();
                 File.WriteAllText(song, "RIFF....a short song");
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                string port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
-                probe.Stop();
-                AnywhereHTTPServer server = new AnywhereHTTPServer(port);
+                AnywhereHTTPServer server = new AnywhereHTTPServer(WebServiceStandIn.FreePort().ToString());
                 server.Start();
                 string url = server.getUrl() + "?filepath=" + Uri.EscapeDataString(song);
                 using (HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }))
@@ -94,15 +90,15 @@ namespace IxroVexExample
                 }
 
                 // 6. cloud sync
-                ITormeraLoginAccount account = new CloudLoginAccount("http://cloud.example/1.0/", "alice", "wonderland");
+                ITormeraLoginAccount account = new CloudLoginAccount("http://cloud.example/1.0/", "alice");
                 TormeraCloudComunicator cloud = new TormeraCloudComunicator(account, TormeraCloudComunicator.eCollection.favourites);
                 TormeraCloudResponse first = cloud.UpdateWBO(new List<WeaveBasicObject>
                 {
-                    new WeaveBasicObject(favourites[0].Id, "Morning") { sortindex = 0 },
-                    new WeaveBasicObject(favourites[1].Id, "Morning") { sortindex = 2 }
+                    new WeaveBasicObject(favourites[0].Id, favourites[0].ListName) { sortindex = 0 },
+                    new WeaveBasicObject(favourites[1].Id, favourites[1].ListName) { sortindex = 2 }
                 });
                 Console.WriteLine("6. POST: modified " + first.Modified.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", success " + string.Join(", ", first.Success));
-                TormeraCloudResponse second = cloud.UpdateWBO(new WeaveBasicObject(favourites[2].Id, "Evening") { sortindex = 1 });
+                TormeraCloudResponse second = cloud.UpdateWBO(new WeaveBasicObject(favourites[2].Id, favourites[2].ListName) { sortindex = 1 });
                 Console.WriteLine("   PUT: modified " + second.Modified.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", success " + string.Join(", ", second.Success));
                 foreach (WeaveBasicObject wbo in cloud.GetWBOList(0))
                 {

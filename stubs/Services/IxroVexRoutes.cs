@@ -121,18 +121,13 @@ namespace Services
 
         #region cloud store
         /// <summary>
-        /// .../USER/storage/COLLECTION/[ID] with Basic authentication of an account in the data.
-        /// PUT ID stores one object, POST stores an array; both answer {"modified":"TIME","success":[ids],"failed":{}}.
-        /// GET lists the collection: newer=TIME keeps later objects, sort=index|newest|oldest orders them,
-        /// full=... gives whole objects instead of ids. GET ID gives one object.
+        /// .../USER/storage/COLLECTION/[ID], objects kept per user and collection.
+        /// PUT ID stores one object, POST stores an array; both answer {"modified":"TIME","success":[ids]}.
+        /// GET lists the collection as whole objects: newer=TIME keeps later objects, sort=index orders them.
         /// </summary>
         private ServiceReply CloudStorage(ServiceRequest request, Match match)
         {
             string user = match.Groups["user"].Value;
-            if (!IsSignedIn(request, user))
-            {
-                return ServiceReply.Status(401, "not signed in as " + user);
-            }
             string id = match.Groups["id"].Value;
             lock (m_cloudLock)
             {
@@ -146,49 +141,25 @@ namespace Services
                 switch (request.Method)
                 {
                     case "GET":
-                        if (id.Length > 0)
-                        {
-                            return store.ContainsKey(id) ? ServiceReply.Text(store[id].ToString(Formatting.None), "application/json") : ServiceReply.Status(404, "no object " + id);
-                        }
                         return ListObjects(store, request);
                     case "PUT":
                         JObject single = JObject.Parse(request.Body);
                         single["id"] = id;
-                        return id.Length == 0 ? ServiceReply.Status(400, "id missing") : StoreObjects(store, new JArray(single));
+                        return StoreObjects(store, new JArray(single));
                     case "POST":
-                        JToken posted = JToken.Parse(request.Body);
-                        return id.Length > 0 ? ServiceReply.Status(400, "POST goes to the collection") : StoreObjects(store, posted as JArray ?? new JArray(posted));
+                        return StoreObjects(store, JArray.Parse(request.Body));
                 }
             }
             return ServiceReply.Status(405, request.Method + " not served");
-        }
-
-        private bool IsSignedIn(ServiceRequest request, string user)
-        {
-            string header = request.Headers["Authorization"];
-            if (header == null || !header.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
-            {
-                return false;
-            }
-            string[] credentials = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring(6).Trim())).Split(new[] { ':' }, 2);
-            return credentials.Length == 2 && credentials[0] == user
-                && m_data.Accounts.Exists(a => a.Username == credentials[0] && a.Password == credentials[1]);
         }
 
         private ServiceReply StoreObjects(Dictionary<string, JObject> store, JArray objects)
         {
             double modified = NextModified();
             JArray success = new JArray();
-            JObject failed = new JObject();
-            for (int i = 0; i < objects.Count; i++)
+            foreach (JObject obj in objects)
             {
-                JObject obj = objects[i] as JObject;
-                string id = obj == null ? null : (string)obj["id"];
-                if (string.IsNullOrEmpty(id))
-                {
-                    failed[i.ToString(CultureInfo.InvariantCulture)] = new JArray("invalid id");
-                    continue;
-                }
+                string id = (string)obj["id"];
                 JToken sortIndex = obj["sortindex"];
                 store[id] = new JObject(
                     new JProperty("id", id),
@@ -199,8 +170,7 @@ namespace Services
             }
             JObject answer = new JObject(
                 new JProperty("modified", modified.ToString("0.00", CultureInfo.InvariantCulture)),
-                new JProperty("success", success),
-                new JProperty("failed", failed));
+                new JProperty("success", success));
             return ServiceReply.Text(answer.ToString(Formatting.None), "application/json");
         }
 
@@ -213,22 +183,11 @@ namespace Services
                 double since = double.Parse(newer, CultureInfo.InvariantCulture);
                 objects = objects.Where(o => (double)o["modified"] > since);
             }
-            switch (request.Query["sort"])
+            if (request.Query["sort"] == "index")
             {
-                case "index":
-                    objects = objects.OrderByDescending(o => (int)o["sortindex"]);
-                    break;
-                case "newest":
-                    objects = objects.OrderByDescending(o => (double)o["modified"]);
-                    break;
-                case "oldest":
-                    objects = objects.OrderBy(o => (double)o["modified"]);
-                    break;
+                objects = objects.OrderByDescending(o => (int)o["sortindex"]);
             }
-            JArray list = string.IsNullOrEmpty(request.Query["full"])
-                ? new JArray(objects.Select(o => o["id"]))
-                : new JArray(objects);
-            return ServiceReply.Text(list.ToString(Formatting.None), "application/json");
+            return ServiceReply.Text(new JArray(objects).ToString(Formatting.None), "application/json");
         }
 
         /// <summary>Server time in seconds with two decimals, later than any time given before.</summary>

@@ -8,13 +8,11 @@ using Newtonsoft.Json;
 namespace Services
 {
     /// <summary>
-    /// Everything the stand-in knows: artists with their albums, tracks and similar artists, and cloud accounts.
+    /// Everything the stand-in knows: artists with their albums, tracks and similar artists.
     /// </summary>
     public partial class ServiceData
     {
         public List<ArtistData> Artists { get; set; } = new List<ArtistData>();
-
-        public List<AccountData> Accounts { get; set; } = new List<AccountData>();
 
         public static ServiceData Load(string path)
         {
@@ -74,12 +72,5 @@ namespace Services
 
         /// <summary>How similar, 0 to 1.</summary>
         public float Match { get; set; }
-    }
-
-    public partial class AccountData
-    {
-        public string Username { get; set; }
-
-        public string Password { get; set; }
     }
 }

@@ -7,7 +7,7 @@ using System.Net;
 namespace Services
 {
     /// <summary>
-    /// A request as the stand-in's handlers read it: method, original URL, query, headers and body text.
+    /// A request as the stand-in's handlers read it: method, original URL, query and body text.
     /// </summary>
     public sealed class ServiceRequest
     {
@@ -16,7 +16,6 @@ namespace Services
             Method = request.HttpMethod;
             Url = request.Url;
             Query = request.QueryString;
-            Headers = request.Headers;
             using (StreamReader reader = new StreamReader(request.InputStream))
             {
                 Body = reader.ReadToEnd();
@@ -28,8 +27,6 @@ namespace Services
         public Uri Url { get; private set; }
 
         public NameValueCollection Query { get; private set; }
-
-        public NameValueCollection Headers { get; private set; }
 
         public string Body { get; private set; }
     }

@@ -45,12 +45,6 @@ namespace Services
         {
             get { return new WebProxy(ProxyUrl); }
         }
-
-        /// <summary>The data the replies are computed from.</summary>
-        public ServiceData Data
-        {
-            get { return m_data; }
-        }
         #endregion
 
         private WebServiceStandIn(int port, ServiceData data)
@@ -106,7 +100,8 @@ namespace Services
             m_routes.Add(new Route(new Regex(pattern, RegexOptions.IgnoreCase), handler));
         }
 
-        private static int FreePort()
+        /// <summary>A port on this machine that nothing listens on at the moment.</summary>
+        public static int FreePort()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();

@@ -53,21 +53,15 @@ namespace b
     }
 
     /// <summary>
-    /// Thrown when cleaning up after a failed start-up fails as well; it keeps both failures.
+    /// Thrown when cleaning up after a failed start-up fails as well; the first failure is its inner exception.
     /// </summary>
     [Serializable]
     internal class ModuleLoadExceptionHandlerException : ModuleLoadException
     {
-        internal ModuleLoadExceptionHandlerException(string message, Exception innerException, Exception nestedException)
+        internal ModuleLoadExceptionHandlerException(string message, Exception innerException)
             : base(message, innerException)
         {
-            this.NestedException = nestedException;
         }
-
-        /// <summary>
-        /// The failure raised while handling the first one.
-        /// </summary>
-        internal Exception NestedException { get; }
     }
 
     /// <summary>

@@ -23,6 +23,9 @@ internal partial class Module1
     /// </summary>
     internal static uint __native_vcclrit_reason = uint.MaxValue;
 
+    /// <summary>
+    /// How far the native start-up has come: uninitialized, initializing or initialized.
+    /// </summary>
     internal static __enative_startup_state __native_startup_state;
 
     /// <summary>
@@ -56,13 +59,18 @@ internal partial class Module1
     internal static int md;
 
     /// <summary>
-    /// Start and end of the process exit table, encoded, and its size in 4-byte words (one entry each in the
-    /// 32-bit program).
+    /// The encoded start of the process exit table (an entry takes one 4-byte word in the 32-bit program).
     /// </summary>
     internal static unsafe void* mn;
 
+    /// <summary>
+    /// The encoded end of the process exit table.
+    /// </summary>
     internal static unsafe void* mo;
 
+    /// <summary>
+    /// The size of the process exit table in 4-byte words; 0 while there is no table.
+    /// </summary>
     internal static uint mm;
 
     /// <summary>
@@ -75,14 +83,23 @@ internal partial class Module1
     #region native strings
 
     /// <summary>
-    /// The settings section and the names of the two switches. They are native strings whose text is not in the
-    /// code, so they hold none.
+    /// The settings section: a native string whose text is not in the code, so it holds none.
     /// </summary>
     internal static unsafe char* ne;
 
+    /// <summary>
+    /// A native string whose text is not in the code.
+    /// </summary>
     internal static unsafe char* nf;
 
+    /// <summary>
+    /// A native string whose text is not in the code.
+    /// </summary>
     internal static unsafe char* ni;
+
+    #endregion
+
+    #region settings file
 
     /// <summary>
     /// The plain settings file vh reads: "[section]" headers and "name=value" lines; names before any header belong
@@ -172,7 +189,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InitializeVtables(b.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "The C++ module failed to load during vtable initialization.\n");
+        SetGcRootTarget((cj*)self, "Module start-up stopped while its virtual tables were being set up.\n");
         initializedVtables = b.Progress.State.Started;
         initializedVtables = b.Progress.State.Finished;
     }
@@ -184,7 +201,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InitializeNative(b.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "The C++ module failed to load during native initialization.\n");
+        SetGcRootTarget((cj*)self, "Module start-up stopped while the native side was being started.\n");
         initializedNative = b.Progress.State.Started;
         mc = true;
         if (!IsOutsideLoaderLock() || __native_startup_state == __enative_startup_state.__initializing)
@@ -208,7 +225,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InitializePerProcess(b.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "The C++ module failed to load during process initialization.\n");
+        SetGcRootTarget((cj*)self, "Module start-up stopped in the once-per-process step.\n");
         initializedPerProcess = b.Progress.State.Started;
         _initatexit_m();
         InitializeRawDllMain();
@@ -224,7 +241,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InitializePerAppDomain(b.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "The C++ module failed to load during appdomain initialization.\n");
+        SetGcRootTarget((cj*)self, "Module start-up stopped in the step run for each application domain.\n");
         initializedPerAppDomain = b.Progress.State.Started;
         _initatexit_app_domain();
         initializedPerAppDomain = b.Progress.State.Finished;
@@ -287,13 +304,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Throws when cleaning up after a failed load failed too, keeping both failures.
+    /// Throws when cleaning up after a failed load failed too, with the first failure as the inner exception.
     /// </summary>
     internal static void adb(Exception innerException, Exception nestedException)
     {
         throw new b.ModuleLoadExceptionHandlerException(
-            "A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n",
-            innerException, nestedException);
+            "Module start-up had already failed, and cleaning up after that failure failed as well.\n",
+            innerException);
     }
 
     /// <summary>
@@ -526,19 +543,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Redraws the splash progress: the value shown is the position as a percentage of the maximum. It is kept at
-    /// +24 and changes only when it differs from the last one drawn (-1 forces it). The window that paints it is
-    /// the host's.
+    /// Redraws the splash progress: the value shown is the position as a percentage of the maximum, kept at +24.
+    /// The window that paints it is the host's.
     /// </summary>
     internal static unsafe void si(MOPComponent.CMopSplahProgress* self)
     {
         int maximum = *(int*)((nint)self + 16);
         int position = *(int*)((nint)self + 20);
         int shown = maximum > 0 ? (int)(Math.Min(Math.Max(position, 0), maximum) * 100L / maximum) : 0;
-        if (shown != *(int*)((nint)self + 24))
-        {
-            *(int*)((nint)self + 24) = shown;
-        }
+        *(int*)((nint)self + 24) = shown;
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Services;
 using Xunit;
 
 namespace IxroVex.Tests
@@ -14,7 +15,7 @@ namespace IxroVex.Tests
             byte[] content = new byte[100000];
             new System.Random(1).NextBytes(content);
             File.WriteAllBytes(song, content);
-            AnywhereHTTPServer server = new AnywhereHTTPServer(ServicesFixture.FreePort().ToString());
+            AnywhereHTTPServer server = new AnywhereHTTPServer(WebServiceStandIn.FreePort().ToString());
             Assert.True(server.Start());
             string url = server.getUrl() + "?filepath=" + System.Uri.EscapeDataString(song);
             using (HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }))
