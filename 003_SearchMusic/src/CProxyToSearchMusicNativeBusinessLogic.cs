@@ -4,7 +4,7 @@ namespace SearchMusic
 {
     /// <summary>
     /// The managed side's access to the native business logic of the search screen: its settings
-    /// (kept in the settings file), the track buyer, the extra info of a found track.
+    /// (kept in the settings file), the track buyer, the search engine, the extra info of a found track.
     /// </summary>
     public unsafe class CProxyToSearchMusicNativeBusinessLogic
     {
@@ -20,6 +20,37 @@ namespace SearchMusic
         public CProxyToSearchMusicNativeBusinessLogic(string settingsFilePath)
         {
             this.nativeBusinessLogic = new CSearchMusicNativeBusinessLogic(settingsFilePath);
+        }
+
+        /// <summary>
+        /// Raised on the engine's thread with each batch it found: the found tracks, which belong to
+        /// the handler, and the music collection's hits, valid while the handler runs.
+        /// </summary>
+        public event CSMSearchEngine.FoundCallback TracksFound;
+
+        /// <summary>
+        /// Starts the engine's search for the tracks (artists[i], titles[i]).
+        /// </summary>
+        public void SearchTracks(string[] artists, string[] titles)
+        {
+            this.nativeBusinessLogic.SearchTracks(artists, titles, OnTracksFound);
+        }
+
+        /// <summary>
+        /// Stops the engine's running searches.
+        /// </summary>
+        public void StopSearch()
+        {
+            this.nativeBusinessLogic.StopSearch();
+        }
+
+        private void OnTracksFound(CSMTrackItem** items, int itemCount, IMusicOrganizer.MOTrackSearchResult** hits, int hitCount)
+        {
+            CSMSearchEngine.FoundCallback handler = TracksFound;
+            if (handler != null)
+            {
+                handler(items, itemCount, hits, hitCount);
+            }
         }
 
         public void RetrieveExtraInfoAndPreview(CSMTrackItem* item)

@@ -30,6 +30,14 @@ internal static unsafe class Module1
         return item == null ? 0 : item->m_nUserRating;
     }
 
+    /// <summary>
+    /// True when the engine marked the item as not belonging to the searched track.
+    /// </summary>
+    internal static bool IsWrongTrackItem(CSMTrackItem* item)
+    {
+        return item != null && item->m_bWrong != 0;
+    }
+
     internal static bool IsStoreSearchResult(CSMTrackItem* item)
     {
         return item != null && item->m_bStore != 0;

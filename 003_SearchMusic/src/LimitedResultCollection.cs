@@ -5,9 +5,9 @@ using ManagedInterfaces;
 namespace SearchMusic
 {
     /// <summary>
-    /// The results of one track. Per plugin only the first maxResultsPerPlugin results are shown;
-    /// the rest wait behind one "show all" item until the user asks for them. A limit of 0 or less
-    /// shows every result.
+    /// The results of one track. Per plugin only the first maxResultsPerPlugin results are shown
+    /// (in the list and in the track's SearchResults); the rest wait behind one "show all" item
+    /// until the user asks for them. A limit of 0 or less shows every result.
     /// </summary>
     public class LimitedResultCollection
     {
@@ -41,7 +41,7 @@ namespace SearchMusic
             if (this.showAll || this.maxResultsPerPlugin <= 0 || shown < this.maxResultsPerPlugin)
             {
                 this.shownPerPlugin[plugin] = shown + 1;
-                collection.AddSearchResult(searchResult);
+                Show(searchResult, collection);
             }
             else
             {
@@ -62,10 +62,19 @@ namespace SearchMusic
             this.showAll = true;
             foreach (ISearchResult searchResult in this.heldBack)
             {
-                collection.AddSearchResult(searchResult);
+                Show(searchResult, collection);
             }
             this.heldBack.Clear();
             this.showAllItem = null;
+        }
+
+        /// <summary>
+        /// Adds the result to the shown list and to its track's results.
+        /// </summary>
+        private static void Show(ISearchResult searchResult, ISearchResultCollection collection)
+        {
+            collection.AddSearchResult(searchResult);
+            ((SearchResultsTrack)searchResult.Track).SearchResults.Add(searchResult);
         }
     }
 }

@@ -620,6 +620,7 @@ namespace SearchMusic
             // Replaces the collection and drops all gathered results. The limit is taken from
             // s_maxResultsPerPlugin as it is at this moment.
             resultCollection = new LimitedResultCollection(s_maxResultsPerPlugin);
+            searchResults.Clear();
         }
 
         /// <summary>

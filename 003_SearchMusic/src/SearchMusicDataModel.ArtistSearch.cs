@@ -45,6 +45,8 @@ namespace SearchMusic
             this.albumsOfArtistRequest.Cancel();
             this.compilationRetriever.Cancel();
             CancelAlbumsTrackRetrieving();
+            this.searchMusicBusinessLogic.StopSearch();
+            this.amazonSearcher.StopSearch();
             this.isSearchPrepare = false;
             this.isAmazonPrepare = false;
             this.SearchingMode = SearchMode.None;
@@ -147,7 +149,7 @@ namespace SearchMusic
 
         /// <summary>
         /// Normalizes the titles of an album's retrieved tracks, so the results' normalized titles
-        /// match them. Runs before the album adds the tracks.
+        /// match them, and starts the search for them. Runs before the album adds the tracks.
         /// </summary>
         private void RunWorkerCompleted_RetrieveTracks(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -162,6 +164,7 @@ namespace SearchMusic
                 {
                     track.NormalizeTitle(this.trackNameNormalizer);
                 }
+                StartSearchForTracks(tracks);
             }
         }
     }

@@ -20,6 +20,7 @@ namespace SearchMusic
         public unsafe SearchMusicDataModel(ITormeraInterfaces tormeraInterfaces, string settingsFilePath)
         {
             this.searchMusicBusinessLogic = new CProxyToSearchMusicNativeBusinessLogic(settingsFilePath);
+            this.searchMusicBusinessLogic.TracksFound += SearchMusicBusinessLogic_TracksFound;
             // The limit must be set before the first track is built, as each track reads it once.
             SearchResultsTrack.SetMaxResultsPerPlugin(this.searchMusicBusinessLogic.GetMaxResultsPerPlugin());
             this.trackNameNormalizer = new TrackNameNormalizer();
@@ -46,6 +47,7 @@ namespace SearchMusic
             this.amazonPurchasePlugin.OnLoginEvent += Amazon_OnLoginEventImpl;
             this.amazonPurchasePlugin.OnInstallProgressEvent += Amazon_OnInstallProgressEventImpl;
             this.amazonSearcher = new AmazonSearcher();
+            this.amazonSearcher.OnSearchResults += AmazonSearcher_OnSearchResults;
         }
     }
 }

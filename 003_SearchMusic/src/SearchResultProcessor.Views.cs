@@ -17,11 +17,17 @@ namespace SearchMusic
         /// <summary>
         /// Drops every result and shows the all-tracks view, empty.
         /// </summary>
+        /// <remarks>
+        /// This and RefilterCurrentView lock the processor, as the model does around each batch of results.
+        /// </remarks>
         public void Reset()
         {
-            this.allResults.Clear();
-            SetView(new AllTracksView(this.tracksAndSearchResults, this.genericTrackName), new AllTracksViewSort(), null);
-            this.tracksAndSearchResults.ResetSearchResults(this.view);
+            lock (this)
+            {
+                this.allResults.Clear();
+                SetView(new AllTracksView(this.tracksAndSearchResults, this.genericTrackName), new AllTracksViewSort(), null);
+                this.tracksAndSearchResults.ResetSearchResults(this.view);
+            }
         }
 
         /// <summary>
@@ -29,12 +35,15 @@ namespace SearchMusic
         /// </summary>
         public void RefilterCurrentView()
         {
-            this.tracksAndSearchResults.ResetSearchResults(this.view);
-            foreach (ISearchResult result in this.allResults)
+            lock (this)
             {
-                AddSearchResultToView(result);
+                this.tracksAndSearchResults.ResetSearchResults(this.view);
+                foreach (ISearchResult result in this.allResults)
+                {
+                    AddSearchResultToView(result);
+                }
+                ProcessNewTracks();
             }
-            ProcessNewTracks();
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in (stubs/SearchMusicNative): what the native search engine knows about clips (the real engine
-// asks the video and audio sites), read once from SearchEngineClips.tsv beside this assembly.
+// asks the video and audio sites), and the store's offers that the store searcher finds, read once from
+// SearchEngineClips.tsv beside this assembly.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,6 +12,12 @@ public static class CSMClipCatalogue
 {
     public const int ClipUID = 0, Plugin = 1, Artist = 2, Title = 3, Bitrate = 4, Rating = 5, UserRating = 6, Video = 7,
         Duration = 8, UploadDate = 9, Views = 10, Comments = 11, Likes = 12, Dislikes = 13, Categories = 14, Tags = 15, Description = 16;
+
+    /// <summary>The columns of the store's offers (plugin StorePlugin).</summary>
+    public const int Album = 17, Price = 18, PreviewUrl = 19, NumberOfTracks = 20, DetailUrl = 21;
+
+    /// <summary>The plugin of the store's offers; the search engine does not find them.</summary>
+    public const string StorePlugin = "Amazon";
 
     private static readonly Lazy<List<string[]>> s_clips = new Lazy<List<string[]>>(Load);
 
@@ -28,6 +35,27 @@ public static class CSMClipCatalogue
     public static string[] Find(string clipUid)
     {
         return s_clips.Value.Find(c => c[ClipUID] == clipUid);
+    }
+
+    /// <summary>
+    /// The text in lower case with every run of other characters than letters and digits made one blank,
+    /// padded with a blank on each side: " harbour lights mp3 ".
+    /// </summary>
+    public static string Fold(string text)
+    {
+        System.Text.StringBuilder folded = new System.Text.StringBuilder(" ");
+        foreach (char c in text ?? string.Empty)
+        {
+            if (char.IsLetterOrDigit(c))
+            {
+                folded.Append(char.ToLowerInvariant(c));
+            }
+            else if (folded[folded.Length - 1] != ' ')
+            {
+                folded.Append(' ');
+            }
+        }
+        return folded[folded.Length - 1] == ' ' ? folded.ToString() : folded.Append(' ').ToString();
     }
 
     private static List<string[]> Load()

@@ -1,7 +1,7 @@
 // Stand-in (stubs/SearchMusicNative): the native business logic of the search screen, as far as the
-// managed proxy calls it: its settings (kept in CSMSettingsFile), the track buyer and the extra info
-// of a found track (from the engine's clips, see CSMClipCatalogue). The search engine itself joins here
-// with the result intake.
+// managed proxy calls it: its settings (kept in CSMSettingsFile), the track buyer, the search engine
+// (CSMSearchEngine, with the music collection in the settings' MusicCollectionFolder) and the extra info
+// of a found track (from the engine's clips, see CSMClipCatalogue).
 using System;
 
 /// <summary>
@@ -10,6 +10,7 @@ using System;
 public unsafe class CSearchMusicNativeBusinessLogic
 {
     private CSMTrackBuyer* m_pTrackBuyer;
+    private readonly CSMSearchEngine m_searchEngine = new CSMSearchEngine();
     private bool m_bVrMobilePaused;
 
     /// <summary>
@@ -51,6 +52,16 @@ public unsafe class CSearchMusicNativeBusinessLogic
     public bool IsAmazonPurchaseOff() { return CSMSettingsFile.GetBool("AmazonPurchaseOff", false); }
 
     public CSMTrackBuyer* GetTrackBuyer() { return this.m_pTrackBuyer; }
+
+    /// <summary>
+    /// Starts the engine's search for the tracks (artists[i], titles[i]); it reports to the callback.
+    /// </summary>
+    public void SearchTracks(string[] artists, string[] titles, CSMSearchEngine.FoundCallback callback)
+    {
+        this.m_searchEngine.Search(artists, titles, CSMSettingsFile.GetPath("MusicCollectionFolder"), callback);
+    }
+
+    public void StopSearch() { this.m_searchEngine.Stop(); }
 
     /// <summary>
     /// True while the mobile recording is paused for a search.

@@ -91,22 +91,25 @@ namespace SearchMusic.Tests
         }
 
         /// <summary>
-        /// The business logic fills the result's extra info from the engine; the result tells its
-        /// bindings and may be loaded again.
+        /// The business logic fills the extra info of a found result from the engine; the result tells
+        /// its bindings and may be loaded again.
         /// </summary>
         [Fact]
         public void ExtraInfoLoadedForResult()
         {
             using (SearchMusicDataModel model = this.fixture.NewModel())
             {
-                ConcurrentQueue<string> changed;
-                SearchResult result = NewResult("vs-lanterns-01", out changed);
+                model.SearchForArtist("Nova Harbour");
+                Assert.True(SearchMusicFixture.WaitFor(() => model.TracksAndSearchResults.OfType<SearchResult>().Any()));
+                SearchResult result = model.TracksAndSearchResults.OfType<SearchResult>().Single();
+                ConcurrentQueue<string> changed = new ConcurrentQueue<string>();
+                result.PropertyChanged += (s, e) => changed.Enqueue(e.PropertyName);
 
                 model.LoadSearchResultExtraInfoAndPreview(result);
                 Assert.True(SearchMusicFixture.WaitFor(() => changed.Contains("Tags")));
-                Assert.Equal("3:34", result.Duration);
-                Assert.Equal("120345", result.NoOfViews);
-                Assert.Equal(5, result.UserRating);
+                Assert.Equal("4:41", result.Duration);
+                Assert.Equal("9981", result.NoOfViews);
+                Assert.Equal(3, result.UserRating);
                 Assert.False(result.IsExtraInfoLoading);
             }
         }
