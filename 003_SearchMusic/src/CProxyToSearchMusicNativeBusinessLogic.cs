@@ -23,17 +23,13 @@ namespace SearchMusic
         }
 
         /// <summary>
-        /// Raised on the engine's thread with each batch it found: the found tracks, which belong to
-        /// the handler, and the music collection's hits, valid while the handler runs.
+        /// Starts the engine's search for the tracks (artists[i], titles[i]). The callback gets each batch
+        /// on the engine's thread: the found tracks, which belong to it, and the music collection's hits,
+        /// valid while it runs.
         /// </summary>
-        public event CSMSearchEngine.FoundCallback TracksFound;
-
-        /// <summary>
-        /// Starts the engine's search for the tracks (artists[i], titles[i]).
-        /// </summary>
-        public void SearchTracks(string[] artists, string[] titles)
+        public void SearchTracks(string[] artists, string[] titles, CSMSearchEngine.FoundCallback callback)
         {
-            this.nativeBusinessLogic.SearchTracks(artists, titles, OnTracksFound);
+            this.nativeBusinessLogic.SearchTracks(artists, titles, callback);
         }
 
         /// <summary>
@@ -42,15 +38,6 @@ namespace SearchMusic
         public void StopSearch()
         {
             this.nativeBusinessLogic.StopSearch();
-        }
-
-        private void OnTracksFound(CSMTrackItem** items, int itemCount, IMusicOrganizer.MOTrackSearchResult** hits, int hitCount)
-        {
-            CSMSearchEngine.FoundCallback handler = TracksFound;
-            if (handler != null)
-            {
-                handler(items, itemCount, hits, hitCount);
-            }
         }
 
         public void RetrieveExtraInfoAndPreview(CSMTrackItem* item)

@@ -446,7 +446,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
         // Subscribed before retrieval starts so tracks that arrive are passed on to the result
         // processor.
         searchResultsAlbum.OnTracksAvailable += searchResultProcessor.AlbumTracksAvailable;
-        tracksRetriever.runWorkerCompletedEventHandler += RunWorkerCompleted_RetrieveTracks;
+        tracksRetriever.runWorkerCompletedEventHandler += (sender, e) => RunWorkerCompleted_RetrieveTracks(searchResultsAlbum, e);
         searchResultsAlbum.RetrieveTracks(tracksRetriever);
     }
 

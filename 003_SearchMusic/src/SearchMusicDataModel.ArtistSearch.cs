@@ -47,6 +47,11 @@ namespace SearchMusic
             CancelAlbumsTrackRetrieving();
             this.searchMusicBusinessLogic.StopSearch();
             this.amazonSearcher.StopSearch();
+            // Batches of the stopped search that still arrive are dropped by the intake.
+            lock (this.searchResultProcessor)
+            {
+                this.searchNumber++;
+            }
             this.isSearchPrepare = false;
             this.isAmazonPrepare = false;
             this.SearchingMode = SearchMode.None;
@@ -114,6 +119,11 @@ namespace SearchMusic
         /// </summary>
         private void RunWorkerCompleted_RetrieveAlbumsOfArtist(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A request of an artist search that was replaced meanwhile brings nothing into the new search.
+            if (this.SearchingMode != SearchMode.Artist)
+            {
+                return;
+            }
             bool succeeded = !isClosing && !e.Cancelled && e.Error == null;
             if (succeeded && e.Result != null)
             {
@@ -148,8 +158,9 @@ namespace SearchMusic
         }
 
         /// <summary>
-        /// Normalizes the titles of an album's retrieved tracks, so the results' normalized titles
-        /// match them, and starts the search for them. Runs before the album adds the tracks.
+        /// Normalizes the titles of an album's retrieved tracks (sender: the album), so the results'
+        /// normalized titles match them, and starts the search for them unless a new search has removed
+        /// the album. Runs before the album adds the tracks.
         /// </summary>
         private void RunWorkerCompleted_RetrieveTracks(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -157,6 +168,8 @@ namespace SearchMusic
             {
                 return;
             }
+            // Taken before the album is looked for: a search replaced after this drops the batches.
+            int search = this.searchNumber;
             SearchResultsTrack[] tracks = e.Result as SearchResultsTrack[];
             if (tracks != null)
             {
@@ -164,7 +177,10 @@ namespace SearchMusic
                 {
                     track.NormalizeTitle(this.trackNameNormalizer);
                 }
-                StartSearchForTracks(tracks);
+                if (this.artistSearchView.Albums.Contains((IAlbum)sender))
+                {
+                    StartSearchForTracks(tracks, search);
+                }
             }
         }
     }

@@ -20,7 +20,6 @@ namespace SearchMusic
         public unsafe SearchMusicDataModel(ITormeraInterfaces tormeraInterfaces, string settingsFilePath)
         {
             this.searchMusicBusinessLogic = new CProxyToSearchMusicNativeBusinessLogic(settingsFilePath);
-            this.searchMusicBusinessLogic.TracksFound += SearchMusicBusinessLogic_TracksFound;
             // The limit must be set before the first track is built, as each track reads it once.
             SearchResultsTrack.SetMaxResultsPerPlugin(this.searchMusicBusinessLogic.GetMaxResultsPerPlugin());
             this.trackNameNormalizer = new TrackNameNormalizer();

@@ -22,11 +22,6 @@ namespace SearchMusic
             foreach (ISearchResult searchResult in searchResults)
             {
                 SearchResult result = (SearchResult)searchResult;
-                // A result already being recorded is not recorded twice.
-                if (result.TormeraItem.IsProcessing)
-                {
-                    continue;
-                }
                 ITrack track = result.Track;
                 bool onAlbumTrack = album != null && track != null && track.SequenceNumber > 0;
                 TrackTags tags = new TrackTags(

@@ -13,9 +13,16 @@ namespace SearchMusic
     public partial class SearchMusicDataModel
     {
         /// <summary>
-        /// Asks the search engine for the tracks, by their artist and normalized title.
+        /// The number of the current search; StopSearch counts it up, so batches of an earlier search
+        /// are known.
         /// </summary>
-        private void StartSearchForTracks(SearchResultsTrack[] tracks)
+        private int searchNumber;
+
+        /// <summary>
+        /// Asks the search engine for the tracks, by their artist and normalized title, for the search
+        /// of the given number.
+        /// </summary>
+        private unsafe void StartSearchForTracks(SearchResultsTrack[] tracks, int search)
         {
             string[] artists = new string[tracks.Length];
             string[] titles = new string[tracks.Length];
@@ -24,14 +31,17 @@ namespace SearchMusic
                 artists[i] = tracks[i].Artist;
                 titles[i] = tracks[i].NormalizedTitle;
             }
-            this.searchMusicBusinessLogic.SearchTracks(artists, titles);
+            this.searchMusicBusinessLogic.SearchTracks(artists, titles, delegate(CSMTrackItem** items, int itemCount, MOTrackSearchResult** hits, int hitCount)
+            {
+                SearchMusicBusinessLogic_TracksFound(items, itemCount, hits, hitCount, search);
+            });
         }
 
         /// <summary>
         /// One batch of the engine: the found tracks (a WrongSearchResult for those the engine marked as
         /// not belonging to the searched track) and the music collection's hits.
         /// </summary>
-        private unsafe void SearchMusicBusinessLogic_TracksFound(CSMTrackItem** items, int itemCount, MOTrackSearchResult** hits, int hitCount)
+        private unsafe void SearchMusicBusinessLogic_TracksFound(CSMTrackItem** items, int itemCount, MOTrackSearchResult** hits, int hitCount, int search)
         {
             List<ISearchResult> results = new List<ISearchResult>();
             for (int i = 0; i < hitCount; ++i)
@@ -42,11 +52,12 @@ namespace SearchMusic
             {
                 results.Add(global::Module1.IsWrongTrackItem(items[i]) ? new WrongSearchResult(items[i]) : new SearchResult(items[i]));
             }
-            HandOnSearchResults(results);
+            HandOnSearchResults(results, search);
         }
 
         /// <summary>
-        /// The store's offers for the searched albums.
+        /// The store's offers for the searched albums. The searcher's StopSearch waits for a running report
+        /// and ends the reports of the searches before it, so the offers belong to the current search.
         /// </summary>
         private void AmazonSearcher_OnSearchResults(object sender, AmazonSearchEventArgs e)
         {
@@ -62,13 +73,13 @@ namespace SearchMusic
                 result.NumberOfTracks = item.NumberOfTracks;
                 results.Add(result);
             }
-            HandOnSearchResults(results);
+            HandOnSearchResults(results, this.searchNumber);
         }
 
         /// <summary>
-        /// Normalizes the titles and hands the batch to the result processor, unless the search ended.
+        /// Normalizes the titles and hands the batch to the result processor, unless its search ended.
         /// </summary>
-        private void HandOnSearchResults(List<ISearchResult> results)
+        private void HandOnSearchResults(List<ISearchResult> results, int search)
         {
             foreach (ISearchResult result in results)
             {
@@ -77,7 +88,7 @@ namespace SearchMusic
             // The batches come on the engine's and the store's threads; the processor takes one at a time.
             lock (this.searchResultProcessor)
             {
-                if (!this.isClosing && this.SearchingMode != SearchMode.None)
+                if (!this.isClosing && this.SearchingMode != SearchMode.None && search == this.searchNumber)
                 {
                     this.searchResultProcessor.AddNewSearchResults(results);
                 }

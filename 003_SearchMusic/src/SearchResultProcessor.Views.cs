@@ -74,12 +74,11 @@ namespace SearchMusic
         }
 
         /// <summary>
-        /// Shows the results as a flat list of tracks.
+        /// Shows the results as a flat list of tracks: the all-tracks view.
         /// </summary>
         public void SwitchToFlatTrackView()
         {
-            SetView(new AllTracksView(this.tracksAndSearchResults, this.genericTrackName), new AllTracksViewSort(), null);
-            RefilterCurrentView();
+            SwitchToAlbumAllView();
         }
 
         private void SetView(ISearchResultView newView, IComparer comparer, IAlbum album)

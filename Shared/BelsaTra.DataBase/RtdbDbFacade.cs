@@ -88,40 +88,5 @@ namespace BelsaTra.DataBase
             found.Sort((a, b) => String.Compare(a.Name + "\t" + a.Details, b.Name + "\t" + b.Details, StringComparison.OrdinalIgnoreCase));
             return found.GetRange(0, (int)Math.Min((uint)found.Count, max));
         }
-
-        /// <summary>
-        /// A proposal read from the database; equal to any proposal of the same type and name.
-        /// </summary>
-        private sealed class Proposal : SearchProposalItemInterface
-        {
-            public Proposal(ProposalType type, string name, string details)
-            {
-                this.Type = type;
-                this.Name = name;
-                this.Details = details;
-            }
-
-            public ProposalType Type { get; private set; }
-
-            public string Name { get; private set; }
-
-            public string Details { get; private set; }
-
-            public override bool Equals(object obj)
-            {
-                SearchProposalItemInterface other = obj as SearchProposalItemInterface;
-                return other != null && other.Type == this.Type && String.Equals(other.Name, this.Name, StringComparison.OrdinalIgnoreCase);
-            }
-
-            public override int GetHashCode()
-            {
-                return (this.Name ?? String.Empty).ToUpperInvariant().GetHashCode() ^ (int)this.Type;
-            }
-
-            public override string ToString()
-            {
-                return this.Name;
-            }
-        }
     }
 }

@@ -9,9 +9,6 @@ using System.Runtime.InteropServices;
 /// </summary>
 public unsafe struct CArtistSynonyme
 {
-    /// <summary>The last artist name looked up.</summary>
-    public char* m_pszArtist;
-
     /// <summary>
     /// A new object in unmanaged memory.
     /// </summary>
@@ -19,27 +16,14 @@ public unsafe struct CArtistSynonyme
     {
         CArtistSynonyme* synonyme = (CArtistSynonyme*)Marshal.AllocHGlobal(sizeof(CArtistSynonyme));
         *synonyme = default(CArtistSynonyme);
-        lock (s_lock)
-        {
-            s_live.Add((IntPtr)synonyme);
-        }
         return synonyme;
     }
 
     /// <summary>
-    /// Frees what the object holds (not the object itself). Like a debug heap, it refuses an object
-    /// that is already freed.
+    /// Frees what the object holds (not the object itself); the stand-in holds nothing of its own.
     /// </summary>
     public static void Destruct(CArtistSynonyme* synonyme)
     {
-        lock (s_lock)
-        {
-            if (!s_live.Remove((IntPtr)synonyme))
-            {
-                throw new InvalidOperationException("The artist-synonym object is already freed.");
-            }
-            NativeStrings.Free(&synonyme->m_pszArtist);
-        }
     }
 
     /// <summary>
@@ -49,10 +33,6 @@ public unsafe struct CArtistSynonyme
     public static List<string> GetSynonymes(CArtistSynonyme* synonyme, string artist)
     {
         string name = artist.Trim();
-        lock (s_lock)
-        {
-            NativeStrings.Set(&synonyme->m_pszArtist, name);
-        }
         List<string> spellings = new List<string>();
         spellings.Add(name);
         if (name.StartsWith("The ", StringComparison.OrdinalIgnoreCase))
@@ -69,7 +49,4 @@ public unsafe struct CArtistSynonyme
         }
         return spellings;
     }
-
-    private static readonly object s_lock = new object();
-    private static readonly HashSet<IntPtr> s_live = new HashSet<IntPtr>();
 }

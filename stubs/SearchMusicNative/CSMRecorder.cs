@@ -1,21 +1,22 @@
 // Stand-in (stubs/SearchMusicNative): the program's recording engine (not rebuilt). It takes a
-// recording job for a found track and keeps the item's state processing until the job is done or
-// cancelled; it records nothing.
+// recording job for a found track with the tags to write, and keeps the item's state processing until
+// the job is cancelled; it records nothing.
 using System;
 using System.Collections.Generic;
 using TormeraItems;
 using TormeraItems.TagWriter;
 
 /// <summary>
-/// The recording engine: the jobs it holds.
+/// The recording engine: the jobs it holds, each with its tags.
 /// </summary>
 public static unsafe class CSMRecorder
 {
     private static readonly object s_lock = new object();
-    private static readonly List<ManagedTormeraItemState> s_jobs = new List<ManagedTormeraItemState>();
+    private static readonly Dictionary<ManagedTormeraItemState, TrackTags> s_jobs = new Dictionary<ManagedTormeraItemState, TrackTags>();
 
     /// <summary>
-    /// Takes a recording job; the item's state processes until Finish or a cancel request.
+    /// Takes a recording job; the item's state processes until a cancel request. A new job for an
+    /// item replaces its running one.
     /// </summary>
     public static void Record(CSMTrackItem* item, ManagedTormeraItemState state, TrackTags tags, bool video)
     {
@@ -27,22 +28,14 @@ public static unsafe class CSMRecorder
         {
             state.IsProcessing = true;
             state.ActionRequested += OnActionRequested;
-            s_jobs.Add(state);
+            s_jobs[state] = tags;
         }
     }
 
     /// <summary>
-    /// The jobs still processing.
+    /// Ends the job of the item.
     /// </summary>
-    public static int RunningJobs
-    {
-        get { lock (s_lock) { return s_jobs.Count; } }
-    }
-
-    /// <summary>
-    /// Ends the job of the item as done.
-    /// </summary>
-    public static void Finish(ManagedTormeraItemState state)
+    private static void Finish(ManagedTormeraItemState state)
     {
         lock (s_lock)
         {

@@ -11,7 +11,6 @@ public unsafe class CSearchMusicNativeBusinessLogic
 {
     private CSMTrackBuyer* m_pTrackBuyer;
     private readonly CSMSearchEngine m_searchEngine = new CSMSearchEngine();
-    private bool m_bVrMobilePaused;
 
     /// <summary>
     /// Opens the settings file (null: the one beside the program) and creates the track buyer.
@@ -64,16 +63,10 @@ public unsafe class CSearchMusicNativeBusinessLogic
     public void StopSearch() { this.m_searchEngine.Stop(); }
 
     /// <summary>
-    /// True while the mobile recording is paused for a search.
-    /// </summary>
-    public bool IsVrMobilePaused { get { return this.m_bVrMobilePaused; } }
-
-    /// <summary>
-    /// Pauses the mobile recording so the search has the connection.
+    /// Pauses the mobile recording so the search has the connection; the stand-in has no mobile recording.
     /// </summary>
     public void PauseVrMobile()
     {
-        this.m_bVrMobilePaused = true;
     }
 
     /// <summary>

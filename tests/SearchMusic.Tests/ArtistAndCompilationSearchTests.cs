@@ -128,6 +128,8 @@ namespace SearchMusic.Tests
                 Thread.Sleep(500);
                 Assert.Equal(new[] { "Summer Lights Collection" }, Albums(model).Select(a => a.Album));
                 Assert.Null(((ArtistSearchViewModel)model.ArtistSearchView).GenericAlbumAll.Artist);
+                // The engine's results for the compilation's tracks only: five for "Harbour Lights", one for "Aurora".
+                Assert.Equal(6, model.TotalResultCount);
             }
         }
 

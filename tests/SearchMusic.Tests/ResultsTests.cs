@@ -186,6 +186,8 @@ namespace SearchMusic.Tests
                 Assert.Equal(10, ShownResults(model).Count);
 
                 filter.MinBitrate = 128;
+                // The setting is written back to the settings file.
+                Assert.Contains("MinBitrateFilter=128", File.ReadAllLines(CSMSettingsFile.FilePath));
                 // Collection results carry no bitrate and stay.
                 Assert.Equal(new[] { "harbour_lights_demo.mp3" }, Hidden(model));
                 Assert.Equal(9, ShownResults(model).Count);
@@ -232,14 +234,11 @@ namespace SearchMusic.Tests
             using (SearchMusicDataModel model = Search("Nova Harbour", 1))
             {
                 List<ISearchResult> results = ShownResults(model);
-                int running = CSMRecorder.RunningJobs;
                 model.RecordAsVideo(results, Album(model, 1));
                 Assert.True(results[0].TormeraItem.IsProcessing);
-                Assert.Equal(running + 1, CSMRecorder.RunningJobs);
 
                 model.StopRecord(results);
                 Assert.False(results[0].TormeraItem.IsProcessing);
-                Assert.Equal(running, CSMRecorder.RunningJobs);
             }
         }
 

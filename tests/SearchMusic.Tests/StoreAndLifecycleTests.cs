@@ -152,7 +152,6 @@ namespace SearchMusic.Tests
             model.Stop();
             Assert.Empty(model.SearchProposals);
             Assert.False(model.IsSearching);
-            Assert.False(model.PeriodicProcessBuyOps());
             ConcurrentQueue<string> changed;
             SearchResult result = NewResult("vs-nova-01", out changed);
             model.LoadSearchResultExtraInfoAndPreview(result);

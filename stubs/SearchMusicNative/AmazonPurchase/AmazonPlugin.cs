@@ -17,7 +17,6 @@ namespace AmazonPurchase
 
         private string login = string.Empty;
         private bool downloaderInstalled;
-        private bool shutDown;
 
         public event EventHandler<LoginEventArgs> OnLoginEvent;
 
@@ -68,14 +67,11 @@ namespace AmazonPurchase
         }
 
         /// <summary>
-        /// Ends the plugin's work.
+        /// Ends the plugin's work; the stand-in runs none.
         /// </summary>
         public void ShutDown()
         {
-            this.shutDown = true;
         }
-
-        public bool IsShutDown { get { return this.shutDown; } }
 
         public bool AMD_IsInstalled()
         {

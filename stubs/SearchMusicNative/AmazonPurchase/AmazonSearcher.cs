@@ -1,6 +1,6 @@
 // Stand-in (stubs/SearchMusicNative): the store's search (not rebuilt). It finds, on a thread of its own,
 // the store's offers in CSMClipCatalogue (plugin "Amazon") for the searched albums of the artist: the albums
-// and their tracks. Finding offers buys nothing. It keeps what was asked for and how often.
+// and their tracks. Finding offers buys nothing. After StopSearch returns, the searches before it report nothing.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -12,9 +12,7 @@ namespace AmazonPurchase
     /// </summary>
     public class AmazonSearcher
     {
-        private readonly List<string> searchedAlbums = new List<string>();
-        private int searchCount;
-        private int reportedSearches;
+        private readonly object reportLock = new object();
         private volatile int generation;
 
         /// <summary>
@@ -27,9 +25,6 @@ namespace AmazonPurchase
         /// </summary>
         public void SearchAlbumsAsync(string artist, List<string> albumTitles)
         {
-            this.searchCount++;
-            this.searchedAlbums.Clear();
-            this.searchedAlbums.AddRange(albumTitles);
             List<string> albums = albumTitles.ConvertAll(CSMClipCatalogue.Fold);
             int search = this.generation;
             ThreadPool.QueueUserWorkItem(delegate
@@ -44,10 +39,14 @@ namespace AmazonPurchase
                         items.Add(item);
                     }
                 }
-                EventHandler<AmazonSearchEventArgs> handler = OnSearchResults;
-                if (handler != null && items.Count > 0 && search == this.generation)
+                // Checked and reported under the lock StopSearch takes, so no report outlasts a stop.
+                lock (this.reportLock)
                 {
-                    handler(this, new AmazonSearchEventArgs(items));
+                    EventHandler<AmazonSearchEventArgs> handler = OnSearchResults;
+                    if (handler != null && items.Count > 0 && search == this.generation)
+                    {
+                        handler(this, new AmazonSearchEventArgs(items));
+                    }
                 }
             });
         }
@@ -57,22 +56,17 @@ namespace AmazonPurchase
         /// </summary>
         public void StopSearch()
         {
-            this.generation++;
+            lock (this.reportLock)
+            {
+                this.generation++;
+            }
         }
 
         /// <summary>
-        /// The album titles of the last search.
-        /// </summary>
-        public IList<string> SearchedAlbums { get { return this.searchedAlbums; } }
-
-        /// <summary>
-        /// Reports the searches made since the last report.
+        /// Reports the searches made since the last report; the stand-in has no usage statistics to report to.
         /// </summary>
         public void UpdateAmazonUsageStatistics()
         {
-            this.reportedSearches = this.searchCount;
         }
-
-        public int ReportedSearches { get { return this.reportedSearches; } }
     }
 }

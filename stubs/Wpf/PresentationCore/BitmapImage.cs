@@ -13,11 +13,6 @@ namespace System.Windows.Media.Imaging
 
         public Uri UriSource { get; set; }
 
-        /// <summary>
-        /// The file's bytes once read.
-        /// </summary>
-        public byte[] Data { get; private set; }
-
         public void BeginInit()
         {
         }
@@ -33,7 +28,7 @@ namespace System.Windows.Media.Imaging
             }
             if (this.CacheOption == BitmapCacheOption.OnLoad)
             {
-                this.Data = File.ReadAllBytes(this.UriSource.IsAbsoluteUri ? this.UriSource.LocalPath : this.UriSource.OriginalString);
+                File.ReadAllBytes(this.UriSource.IsAbsoluteUri ? this.UriSource.LocalPath : this.UriSource.OriginalString);
             }
         }
     }

@@ -7,16 +7,10 @@ namespace System.Windows
     public class Freezable
     {
         /// <summary>
-        /// True once Freeze was called.
-        /// </summary>
-        public bool IsFrozen { get; private set; }
-
-        /// <summary>
-        /// Makes the object unchangeable.
+        /// Makes the object unchangeable; the stand-in keeps nothing that could change.
         /// </summary>
         public void Freeze()
         {
-            this.IsFrozen = true;
         }
     }
 }
