@@ -2566,7 +2566,7 @@ internal partial class Module1
         if (InitializeLock() == expected)
         {
             System.IntPtr table = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (void*)_encode_pointer(table.ToPointer());
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(table.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32U;
         }

@@ -23,7 +23,8 @@ namespace SearchMusic
             Uri coverUri = new Uri(m_coverUrl);
             string folder = Path.Combine(Path.GetTempPath(), "SearchMusicCovers");
             Directory.CreateDirectory(folder);
-            string coverPath = Path.Combine(folder, coverUri.Host + "_" + Path.GetFileName(coverUri.LocalPath));
+            // Named from the whole URL, escaped, so covers of the same file name in other folders stay apart.
+            string coverPath = Path.Combine(folder, Uri.EscapeDataString(coverUri.Authority + coverUri.PathAndQuery));
             // Written beside the cover first, so a reader never sees half a file.
             string partPath = coverPath + "." + Guid.NewGuid().ToString("N");
 #pragma warning disable SYSLIB0014

@@ -73,8 +73,10 @@ namespace MainModuleExample
 
             ManagedUtilLib.ProcessInfo* info = (ManagedUtilLib.ProcessInfo*)Allocate(24);
             Module1.ConstructProcessInfo(info);
-            Console.WriteLine("process: {0} KB private, {1} threads; minidump type {2}", Module1.GetPrivateMemoryKb(info),
-                Module1.GetThreadCount(info), (int)Module1.GetMiniDumpType());
+            bool fakeParallels;
+            bool inParallels = Module1.IsRunningInParallels(&fakeParallels);
+            Console.WriteLine("process: {0} KB private, {1} threads; minidump type {2}; in Parallels={3}, fake Parallels setting={4}",
+                Module1.GetPrivateMemoryKb(info), Module1.GetThreadCount(info), (int)Module1.GetMiniDumpType(), inParallels, fakeParallels);
 
             // The host unloads the domain: the exit tables run, the DLL detaches, the lock object goes.
             Module1.OnDomainUnload(null, EventArgs.Empty);

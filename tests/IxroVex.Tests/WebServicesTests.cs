@@ -57,7 +57,7 @@ namespace IxroVex.Tests
             List<MusicReleaseGroup> albums = (List<MusicReleaseGroup>)GetAlbums(Lanterns).Result;
             Assert.Equal(new[] { "Lights Over Water", "Second Flame", "Live Sessions" }, albums.ConvertAll(a => a.Name));
             Assert.Equal("b2e1d4f3-0001-4000-8000-000000000101", albums[0].MusicBrainzId);
-            Assert.Equal("http://covers.example/b2e1d4f3-0001-4000-8000-000000000101.jpg", albums[0].UrlToCoverPicture);
+            Assert.Equal("http://covers.example/lights-over-water/front.jpg", albums[0].UrlToCoverPicture);
             Assert.Equal("B0001LOW01", albums[0].ASIN);
             Assert.Equal(new[] { 2004, 2008, 0 }, albums.ConvertAll(a => a.ReleaseYear));
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Threading;
 using Services;
 using Xunit;
@@ -40,6 +41,15 @@ namespace SearchMusic.Tests
             return album.Tracks.Cast<SearchResultsTrack>().Select(t => t.TitlePrefixedWithSequenceNumber).ToArray();
         }
 
+        /// <summary>The image that the stand-in serves for the cover URL.</summary>
+        private byte[] CoverBytes(string url)
+        {
+            using (HttpClient client = new HttpClient(new HttpClientHandler { Proxy = fixture.Services.Proxy }))
+            {
+                return client.GetByteArrayAsync(url).Result;
+            }
+        }
+
         [Fact]
         public void ArtistSearchShowsTheAlbumsWithCoversAndNumberedTracks()
         {
@@ -52,7 +62,9 @@ namespace SearchMusic.Tests
 
                 Assert.Equal(new[] { "Lights Over Water", "Second Flame", "Live Sessions" }, albums.Select(a => a.Album));
                 Assert.Equal(new short[] { 2004, 2008, 0 }, albums.Select(a => a.Year));
-                Assert.True(File.Exists(albums[0].Cover) && File.Exists(albums[1].Cover) && albums[0].Cover != albums[1].Cover);
+                // Both cover URLs end in "front.jpg"; each album keeps its own picture.
+                Assert.Equal(CoverBytes("http://covers.example/lights-over-water/front.jpg"), File.ReadAllBytes(albums[0].Cover));
+                Assert.Equal(CoverBytes("http://covers.example/second-flame/front.jpg"), File.ReadAllBytes(albums[1].Cover));
                 Assert.Equal(string.Empty, albums[2].Cover);
                 Assert.Equal(new[] { "Lights Over Water", "01 Harbour Lights", "02 Paper Boats", "03 Low Tide" }, Tracks(albums[0]));
                 Assert.Equal(new[] { "Live Sessions", "01 Paper Boats (Live)" }, Tracks(albums[2]));
