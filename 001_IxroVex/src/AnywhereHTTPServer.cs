@@ -16,10 +16,12 @@ namespace IxroVex
         private string mAddress;
         private Thread mThread;
         private string mPort;
+        private string mSongFolder;
 
-        public AnywhereHTTPServer(string port)
+        public AnywhereHTTPServer(string port, string songFolder)
         {
             mPort = port;
+            mSongFolder = Path.GetFullPath(songFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             mAddress = "http://+:" + port + "/";
             mListener = null;
             mStop = false;
@@ -102,7 +104,15 @@ namespace IxroVex
  
                     if (SongFile != null)
                     {
-                        Stream OutputStream = null;
+                        // only files inside the song folder are served
+                        SongFile = Path.GetFullPath(Path.Combine(mSongFolder, SongFile));
+                        if (!SongFile.StartsWith(mSongFolder, StringComparison.Ordinal))
+                            SongFile = null;
+                    }
+
+                    Stream OutputStream = null;
+                    if (SongFile != null)
+                    {
                         try
                         {
                             HttpListenerResponse Response = Context.Response;
@@ -135,6 +145,12 @@ namespace IxroVex
                         {
                             Logger.Instance().WriteLog(LogLevels.LL_ERROR, E.Message);
                         }
+                    }
+                    if (OutputStream == null)
+                    {
+                        // no file to send: answer "not found" and end the request
+                        Context.Response.StatusCode = (int)HttpStatusCode.NotFound;
+                        Context.Response.Close();
                     }
                 }
             }

@@ -18,11 +18,13 @@ namespace IxroVex
         }
 
         public WeaveBasicObject(string id)
+            : this()
         {
             this.id = id;
         }
 
         public WeaveBasicObject(string id, string payload)
+            : this()
         {
             this.id = id;
             this.payload = payload;

@@ -32,7 +32,7 @@ namespace IxroVexExample
                 // 1. song file server
                 string song = Path.GetTempFileName();
                 File.WriteAllText(song, "RIFF....a short song");
-                AnywhereHTTPServer server = new AnywhereHTTPServer(WebServiceStandIn.FreePort().ToString());
+                AnywhereHTTPServer server = new AnywhereHTTPServer(WebServiceStandIn.FreePort().ToString(), Path.GetTempPath());
                 server.Start();
                 string url = server.getUrl() + "?filepath=" + Uri.EscapeDataString(song);
                 using (HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }))

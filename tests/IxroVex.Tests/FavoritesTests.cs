@@ -23,9 +23,10 @@ namespace IxroVex.Tests
             station.Modified = 1700000000.5;
             station.sortIndex = 2;
             Assert.Equal(1700000000.5, station.Modified);
+            Assert.False(station.IsNew);
             station.sortIndex = 5;
             Assert.Equal(-1, station.Modified);
-            Assert.False(station.IsNew);
+            Assert.True(station.IsNew);
             Assert.True(station.Equals(new FavoriteStation(station.Id.ToUpperInvariant(), 1, 1, "Other", 0)));
         }
 

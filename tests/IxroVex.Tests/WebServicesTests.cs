@@ -109,6 +109,7 @@ namespace IxroVex.Tests
         {
             YouTubeSearchProposal proposal = new YouTubeSearchProposal();
             Assert.Equal(new[] { "Paper Boats", "Paper Boats (Live)", "The Paper Lanterns" }, proposal.GetResults("pa"));
+            Assert.Equal(new[] { "Lights & Echoes" }, proposal.GetResults("lights & e"));
         }
 
         [Fact]
@@ -119,6 +120,8 @@ namespace IxroVex.Tests
             similar.Sort(new SortSimilarArtistsBySimilarity());
             Assert.Equal(new[] { "The Paper Lanterns", "The Paper Lanterns", "Velvet Static" }, similar.ConvertAll(s => s.Name));
             Assert.Equal(new[] { 0.82f, 0.64f, 0.47f }, similar.ConvertAll(s => s.Similarity));
+            Assert.Equal("Ash, Oak & Pine", Assert.Single(new AudioScrobblerSimilarArtists().Retrieve("Who & Why?")).Name);
+            Assert.Equal("Ash, Oak & Pine", Assert.Single(new TormeraSimilarArtist().Retrieve("Who & Why?")).Name);
         }
 
         [Fact]

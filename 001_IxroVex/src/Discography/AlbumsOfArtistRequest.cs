@@ -54,7 +54,9 @@ namespace IxroVex.Discography
 
         private void WorkCompleted(object sender, RunWorkerCompletedEventArgs e)
 	    {
-            worker = null;
+            // a cancelled earlier worker leaves the running one in place
+            if (worker == sender)
+                worker = null;
         }
 
 
@@ -98,11 +100,12 @@ namespace IxroVex.Discography
 		    WebRequest request = System.Net.WebRequest.Create(requestUrl.ToString());
             try
             {
-                HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse;
-
-                StreamReader reader = new StreamReader(webResponse.GetResponseStream());
-                string res = reader.ReadToEnd();
-                return res;
+                using (HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse)
+                using (StreamReader reader = new StreamReader(webResponse.GetResponseStream()))
+                {
+                    string res = reader.ReadToEnd();
+                    return res;
+                }
             }
             catch (Exception e)
             {

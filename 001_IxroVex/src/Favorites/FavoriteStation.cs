@@ -86,7 +86,7 @@ namespace IxroVex.Favorites
                 if (modified != value)
                 {
                     modified = value;
-                    isNew = value > 0;
+                    isNew = value <= 0;
                 }
             }
         }

@@ -11,7 +11,7 @@ namespace IxroVex.SearchProposal
 
         private string BuildUrlRequest(string text)
         {
-            return string.Format(url, text);
+            return string.Format(url, Uri.EscapeDataString(text));
         }
 
         public string GetResponse(string textToSearch)
@@ -25,9 +25,11 @@ namespace IxroVex.SearchProposal
 		        request.Headers.Add("Accept-Language", @"en-US");
 		        request.UserAgent = @"Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)";
 
-                HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse;
-                StreamReader reader = new StreamReader(webResponse.GetResponseStream());
-                result = reader.ReadToEnd();
+                using (HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse)
+                using (StreamReader reader = new StreamReader(webResponse.GetResponseStream()))
+                {
+                    result = reader.ReadToEnd();
+                }
             }
             catch (WebException e)
 	        {

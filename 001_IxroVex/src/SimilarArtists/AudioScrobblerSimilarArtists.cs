@@ -15,9 +15,11 @@ namespace IxroVex.SimilarArtists
         {
             try
             {
-                HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse;
-                System.IO.StreamReader reader = new System.IO.StreamReader(webResponse.GetResponseStream());
-                return reader.ReadToEnd();
+                using (HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse)
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(webResponse.GetResponseStream()))
+                {
+                    return reader.ReadToEnd();
+                }
             }
             catch (Exception e)
             {
@@ -29,7 +31,7 @@ namespace IxroVex.SimilarArtists
         private string BuildUrl(string artist)
         {
             StringBuilder url = new StringBuilder(this.baseUrl);
-            url.Append(artist);
+            url.Append(Uri.EscapeDataString(artist));
             url.Append("/similar.txt");
             return url.ToString();
         }
@@ -64,7 +66,7 @@ namespace IxroVex.SimilarArtists
                 string[] cell = res.Split(columnSeparator);
                 if (cell.Length > 2)
                 {
-                    SimilarArtistInterface obj = new SimilarArtistsServer(cell[cell.Length - 1], Convert.ToSingle(cell[0], CultureInfo.InvariantCulture));
+                    SimilarArtistInterface obj = new SimilarArtistsServer(string.Join(",", cell, 2, cell.Length - 2), Convert.ToSingle(cell[0], CultureInfo.InvariantCulture));
                     list.Add(obj);
                 }
             }

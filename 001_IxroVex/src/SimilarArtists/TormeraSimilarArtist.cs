@@ -20,9 +20,11 @@ namespace IxroVex.SimilarArtists
         {
             try
             {
-                HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse;
-                System.IO.StreamReader reader = new System.IO.StreamReader(webResponse.GetResponseStream());
-                return reader.ReadToEnd();
+                using (HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse)
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(webResponse.GetResponseStream()))
+                {
+                    return reader.ReadToEnd();
+                }
             }
             catch (Exception e)
             {
@@ -34,7 +36,7 @@ namespace IxroVex.SimilarArtists
         private string BuildUrl(string artist)
         {
             StringBuilder url = new StringBuilder(this.baseUrl);
-            url.Append(artist);
+            url.Append(Uri.EscapeDataString(artist));
             return url.ToString();
         }
 

@@ -58,11 +58,13 @@ namespace IxroVex.TormeraSync
 		{
 			try
 			{
-				Stream dataStream = request.GetRequestStream();
-				StreamWriter writer = new StreamWriter(dataStream);
-				writer.Write(requestMessage);
-				writer.Flush();
-				dataStream.Close();
+				using (Stream dataStream = request.GetRequestStream())
+				{
+					StreamWriter writer = new StreamWriter(dataStream);
+					writer.Write(requestMessage);
+					writer.Flush();
+					dataStream.Close();
+				}
 				return GetResponse(request);
 			}
 			catch (Exception e)
@@ -76,9 +78,11 @@ namespace IxroVex.TormeraSync
 		{
 			try
 			{
-				HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse;
-				StreamReader reader = new StreamReader(webResponse.GetResponseStream());
-				return reader.ReadToEnd();
+				using (HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse)
+				using (StreamReader reader = new StreamReader(webResponse.GetResponseStream()))
+				{
+					return reader.ReadToEnd();
+				}
 			}
 			catch (Exception e)
 			{
