@@ -1,5 +1,5 @@
-// Example of part 001 (IxroVex): starts the web service stand-in, points the HTTP proxy at it,
-// runs each of the part's six jobs briefly and prints what came back.
+// Example of IxroVex: starts the web service stand-in, points the HTTP proxy at it,
+// runs each of the part's six features briefly and prints what came back.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -19,7 +19,7 @@ using Services;
 
 namespace IxroVexExample
 {
-    /// <summary>Runs part 001's six jobs against the web service stand-in and prints the results.</summary>
+    /// <summary>Runs IxroVex's six features against the web service stand-in and prints the results.</summary>
     internal static class Program
     {
         private static void Main()

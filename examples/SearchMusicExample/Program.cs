@@ -1,4 +1,4 @@
-// Example of part 003 (SearchMusic): starts the web service stand-in, points the HTTP proxy at it, builds the
+// Example of SearchMusic: starts the web service stand-in, points the HTTP proxy at it, builds the
 // search model with its constructor, asks for proposals, runs an artist search and prints the albums, their
 // tracks and the results shown under the first album's tracks.
 using System;

@@ -1,4 +1,4 @@
-// Part of the web service stand-in (see WebServiceStandIn.cs): the services part 001 (IxroVex) calls —
+// Part of the web service stand-in (see WebServiceStandIn.cs): the services IxroVex calls —
 // release groups of an artist, video-site search suggestions, similar artists from two services, and the
 // cloud store of objects (kept in memory while the stand-in runs).
 using System;

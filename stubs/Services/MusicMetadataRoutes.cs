@@ -1,4 +1,4 @@
-// Part of the web service stand-in (see WebServiceStandIn.cs): the music metadata service that part 003
+// Part of the web service stand-in (see WebServiceStandIn.cs): the music metadata service that SearchMusic
 // (SearchMusic) asks for artists, releases and tracks, and the cover images of the albums. The protocol is
 // this stand-in's own: GET SERVICE/ws/1/RESOURCE/?PARAMETERS answers one line per hit, tab-separated columns.
 using System;

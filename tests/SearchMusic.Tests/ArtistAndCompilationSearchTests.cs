@@ -10,7 +10,7 @@ namespace SearchMusic.Tests
 {
     /// <summary>
     /// The artist and compilation searches, from the model's entry points to the albums, covers and tracks of
-    /// ArtistSearchView, with the metadata service, the release groups (001) and the covers served by the stand-in.
+    /// ArtistSearchView, with the metadata service, the release groups (IxroVex) and the covers served by the stand-in.
     /// </summary>
     [Collection("search music")]
     public class ArtistAndCompilationSearchTests

@@ -1,4 +1,4 @@
-// Stand-in (stubs/Wpf/PresentationCore): WPF's image built from a file, as far as 003 calls it. WPF does not
+// Stand-in (stubs/Wpf/PresentationCore): WPF's image built from a file, as far as SearchMusic calls it. WPF does not
 // run here: it decodes nothing; with OnLoad it reads the file's bytes when initialization ends.
 using System.IO;
 

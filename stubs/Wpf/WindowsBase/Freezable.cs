@@ -1,4 +1,4 @@
-// Stand-in (stubs/Wpf/WindowsBase): WPF's freezable object, as far as 003 calls it; WPF does not run here.
+// Stand-in (stubs/Wpf/WindowsBase): WPF's freezable object, as far as SearchMusic calls it; WPF does not run here.
 namespace System.Windows
 {
     /// <summary>
