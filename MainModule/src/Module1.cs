@@ -6,22 +6,22 @@ internal partial class Module1
     internal static int uninitialized;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State initializedVtables;
+    internal static CrtImplementationDetails.Progress.State initializedVtables;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool isDefaultDomain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State initializedNative;
+    internal static CrtImplementationDetails.Progress.State initializedNative;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int initialized;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State initializedPerProcess;
+    internal static CrtImplementationDetails.Progress.State initializedPerProcess;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State initializedPerAppDomain;
+    internal static CrtImplementationDetails.Progress.State initializedPerAppDomain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static uint __exit_list_size_app_domain;
@@ -42,13 +42,13 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int vw(ATL.k* p0, char* p1);
+    public static extern unsafe int CStringCompare(ATL.CStringT* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int vx(ATL.k* p0,
+    public static extern unsafe int vx(ATL.CStringT* p0,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)] char p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
@@ -67,7 +67,7 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void wa(CPlex* p0);
+    public static extern unsafe void CPlexFreeDataChain(CPlex* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -89,13 +89,13 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* wd(ATL.k* p0, char* p1);
+    public static extern unsafe ATL.CStringT* wd(ATL.CStringT* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* we(ATL.k* p0, char* p1);
+    public static extern unsafe ATL.CStringT* CStringAssign(ATL.CStringT* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
@@ -131,31 +131,31 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* wd(ATL.k* p0, ATL.k* p1);
+    public static extern unsafe ATL.CStringT* wd(ATL.CStringT* p0, ATL.CStringT* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe char* wi(ATL.n* p0);
+    public static extern unsafe char* CStringGetString(ATL.CSimpleStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* we(ATL.k* p0, ATL.k* p1);
+    public static extern unsafe ATL.CStringT* CStringAssign(ATL.CStringT* p0, ATL.CStringT* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void wj(ATL.k* p0);
+    public static extern unsafe void CStringDestruct(ATL.CStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.n* wk(ATL.n* p0, ATL.IAtlStringMgr* p1);
+    public static extern unsafe ATL.CSimpleStringT* wk(ATL.CSimpleStringT* p0, ATL.IAtlStringMgr* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
@@ -167,13 +167,13 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void wl(ATL.n* p0);
+    public static extern unsafe void wl(ATL.CSimpleStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* wd(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* wd(ATL.CStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
@@ -185,7 +185,7 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void wn(void* p0);
+    public static extern unsafe void DeleteArray(void* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
@@ -198,7 +198,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static extern unsafe bool wo(ATL.n* p0);
+    public static extern unsafe bool CStringIsEmpty(ATL.CSimpleStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
@@ -234,34 +234,34 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void wt(CStringList* p0);
+    public static extern unsafe void CStringListRemoveAll(CStringList* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe __POSITION* wu(CStringList* p0, ATL.k* p1);
+    public static extern unsafe __POSITION* CStringListAddTail(CStringList* p0, ATL.CStringT* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int wv(CArtistWishList* p0, ATL.k* p1);
+    public static extern unsafe int wv(CArtistWishList* p0, ATL.CStringT* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ww(CArtistWishList* p0, ATL.k* p1);
+    public static extern unsafe int ww(CArtistWishList* p0, ATL.CStringT* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int wx(CArtistWishList* p0, ATL.k* p1);
+    public static extern unsafe int wx(CArtistWishList* p0, ATL.CStringT* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int wy(CSingleLock* p0);
+    public static extern unsafe int SingleLockUnlock(CSingleLock* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
@@ -392,7 +392,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe StopWatch* xp(StopWatch* p0, ATL.k* p1,
+    public static extern unsafe StopWatch* xp(StopWatch* p0, ATL.CStringT* p1,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
@@ -414,7 +414,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void xt(CTormeraShare* p0, ATL.k* p1);
+    public static extern unsafe void xt(CTormeraShare* p0, ATL.CStringT* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -443,7 +443,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* xy(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* xy(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -465,50 +465,50 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* yb(ATL.k* p0, ATL.n* p1);
+    public static extern unsafe ATL.CStringT* yb(ATL.CStringT* p0, ATL.CSimpleStringT* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int yc(ATL.k* p0, char* p1);
+    public static extern unsafe int yc(ATL.CStringT* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int yd(ATL.k* p0, int p1, int p2);
+    public static extern unsafe int yd(ATL.CStringT* p0, int p1, int p2);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* ye(ATL.k* p0, ATL.k* p1, int p2);
+    public static extern unsafe ATL.CStringT* ye(ATL.CStringT* p0, ATL.CStringT* p1, int p2);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* yf(ATL.k* p0, int p1);
+    public static extern unsafe ATL.CStringT* yf(ATL.CStringT* p0, int p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void yh(CTormeraShare* p0, ATL.k* p1);
+    public static extern unsafe void yh(CTormeraShare* p0, ATL.CStringT* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* GetFileLocation(ATL.k* p0, ATL.k* p1, ATL.k* p2);
+    public static extern unsafe ATL.CStringT* GetFileLocation(ATL.CStringT* p0, ATL.CStringT* p1, ATL.CStringT* p2);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void yi(CTormeraShare* p0, ATL.k* p1);
+    public static extern unsafe void yi(CTormeraShare* p0, ATL.CStringT* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void yj(ATL.k* p0, ATL.k* p1, ATL.k* p2, bool* p3);
+    public static extern unsafe void yj(ATL.CStringT* p0, ATL.CStringT* p1, ATL.CStringT* p2, bool* p3);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -601,7 +601,7 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void zb(CMpSearchResultCollection* p0, ATL.k* p1);
+    public static extern unsafe void zb(CMpSearchResultCollection* p0, ATL.CStringT* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
@@ -647,12 +647,12 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* zk(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* zk(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void zl(CTormeraShare* p0, ATL.k* p1);
+    public static extern unsafe void zl(CTormeraShare* p0, ATL.CStringT* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -672,7 +672,7 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void zn(ATL.k* p0, CMoCollDb.ConfigInfo* p1);
+    public static extern unsafe void zn(ATL.CStringT* p0, CMoCollDb.ConfigInfo* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -684,7 +684,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static extern unsafe bool zp(ATL.k* p0, bool* p1);
+    public static extern unsafe bool zp(ATL.CStringT* p0, bool* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -752,13 +752,13 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void aac(ATL.k* p0);
+    public static extern unsafe void aac(ATL.CStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* aad(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* aad(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -769,22 +769,22 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* GetOwnAppVersionString(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* GetOwnAppVersionString(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* GetOSVersion(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* GetOSVersion(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* GetComputerNameW(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* GetComputerNameW(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* GetUserLoginName(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* GetUserLoginName(ATL.CStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
@@ -821,7 +821,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* aak(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* aak(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -837,12 +837,12 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* aal(ATL.k* p0);
+    public static extern unsafe ATL.CStringT* aal(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* MakePath(ATL.k* p0, char* p1, char* p2, char* p3);
+    public static extern unsafe ATL.CStringT* MakePath(ATL.CStringT* p0, char* p1, char* p2, char* p3);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -985,7 +985,7 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int abk(ATL.k* p0, uint p1);
+    public static extern unsafe int CStringLoadString(ATL.CStringT* p0, uint p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
@@ -1027,37 +1027,37 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int abl(ATL.n* p0);
+    public static extern unsafe int abl(ATL.CSimpleStringT* p0);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* yb(ATL.k* p0, char* p1);
+    public static extern unsafe ATL.CStringT* yb(ATL.CStringT* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int abm(ATL.k* p0, char* p1, int p2);
+    public static extern unsafe int abm(ATL.CStringT* p0, char* p1, int p2);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void abn(ATL.n* p0, char* p1, int p2, char* p3, int p4);
+    public static extern unsafe void abn(ATL.CSimpleStringT* p0, char* p1, int p2, char* p3, int p4);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* wd(ATL.k* p0, ATL.IAtlStringMgr* p1);
+    public static extern unsafe ATL.CStringT* wd(ATL.CStringT* p0, ATL.IAtlStringMgr* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.IAtlStringMgr* abo(ATL.k* p0);
+    public static extern unsafe ATL.IAtlStringMgr* abo(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -1085,7 +1085,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void abt(CCDWizardFeature* p0, CStringList* p1, ATL.k* p2, ATL.k* p3, ATL.k* p4);
+    public static extern unsafe void abt(CCDWizardFeature* p0, CStringList* p1, ATL.CStringT* p2, ATL.CStringT* p3, ATL.CStringT* p4);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
@@ -1102,7 +1102,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* abw(ATL.k* p0, CTormeraMediaFileTypes.EType p1);
+    public static extern unsafe ATL.CStringT* abw(ATL.CStringT* p0, CTormeraMediaFileTypes.EType p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -1117,7 +1117,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void SmartAddBackSlash(ATL.k* p0);
+    public static extern unsafe void SmartAddBackSlash(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -1161,7 +1161,7 @@ internal partial class Module1
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static extern unsafe bool acf(ATL.k* p0);
+    public static extern unsafe bool acf(ATL.CStringT* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -1192,7 +1192,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void acl(CRingHeroFeature* p0, ITormeraManager* p1, int p2, ATL.k* p3);
+    public static extern unsafe void acl(CRingHeroFeature* p0, ITormeraManager* p1, int p2, ATL.CStringT* p3);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -1361,7 +1361,7 @@ internal partial class Module1
         CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.k* wd(ATL.k* p0, sbyte* p1);
+    public static extern unsafe ATL.CStringT* wd(ATL.CStringT* p0, sbyte* p1);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
@@ -1402,7 +1402,7 @@ internal partial class Module1
                                                 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static extern unsafe bool WriteMiniDump(_EXCEPTION_POINTERS* p0, ATL.k* p1, _MINIDUMP_TYPE p2);
+    public static extern unsafe bool WriteMiniDump(_EXCEPTION_POINTERS* p0, ATL.CStringT* p1, _MINIDUMP_TYPE p2);
 
     [System.Runtime.InteropServices.DllImport("MainModuleNative", SetLastError = true,
         CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
@@ -1424,17 +1424,17 @@ internal partial class Module1
 
     /// <summary>
     /// Releases the shared count only when its first word is non-zero, because a zero word means no
-    /// control block was ever attached and nr must not be called for it.
+    /// control block was ever attached and ReleaseCountedBase must not be called for it.
     /// </summary>
     internal static unsafe void ReleaseSharedCount(boost.detail.shared_count* self)
     {
         if (*(int*)self != 0)
-            nr(*(int*)self);
+            ReleaseCountedBase(*(int*)self);
     }
 
     internal static unsafe void DestroyShareMyself(CShareMyself* self)
     {
-        wj((ATL.k*)self);
+        CStringDestruct((ATL.CStringT*)self);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -1446,7 +1446,7 @@ internal partial class Module1
         *(int*)self = 0;
     }
 
-    internal static unsafe int CompareStringElements(ATL.k* pElement1, char** pElement2)
+    internal static unsafe int CompareStringElements(ATL.CStringT* pElement1, char** pElement2)
     {
         int valid;
         // Both pointers must be non-null. If either is null, AfxThrowInvalidArgException is raised
@@ -1460,15 +1460,15 @@ internal partial class Module1
             valid = 0;
         }
 
-        if ((byte)valid == 0)
+        if (valid == 0)
         {
             AfxThrowInvalidArgException();
         }
 
         char* element = *pElement2;
         int equal;
-        // Returns 1 when vw returns 0 for the stored string and the element, and 0 otherwise.
-        if (vw(pElement1, element) == 0)
+        // Returns 1 when CStringCompare returns 0 for the stored string and the element, and 0 otherwise.
+        if (CStringCompare(pElement1, element) == 0)
         {
             equal = 1;
         }
@@ -1477,7 +1477,7 @@ internal partial class Module1
             equal = 0;
         }
 
-        return (byte)equal;
+        return equal;
     }
 
     internal static unsafe void delete(void* memory, void* place)
@@ -1486,7 +1486,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyLastPlayListItem(CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* self)
     {
-        wj((ATL.k*)self);
+        CStringDestruct((ATL.CStringT*)self);
     }
 
     internal static unsafe void SetTabComponent(CMiniplayData* self, CMiniplayData.ETabComponent tab)
@@ -1539,18 +1539,17 @@ internal partial class Module1
             folded = 0;
         }
 
-        var result = (byte)folded != 0;
-        return result;
+        return folded != 0;
     }
 
-    internal static unsafe void AddFile(CMiniplayData* self, ATL.k* strFile)
+    internal static unsafe void AddFile(CMiniplayData* self, ATL.CStringT* strFile)
     {
-        wu((CStringList*)((nint)self + 56), strFile);
+        CStringListAddTail((CStringList*)((nint)self + 56), strFile);
     }
 
     internal static unsafe void RemoveAllFiles(CMiniplayData* self)
     {
-        wt((CStringList*)((nint)self + 56));
+        CStringListRemoveAll((CStringList*)((nint)self + 56));
     }
 
     internal static unsafe void SetNewTrackMode(CMiniplayData* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bNewTrackMode)
@@ -1614,31 +1613,31 @@ internal partial class Module1
     /// <summary>
     /// A playlist item is laid out as a string at +0, an id at +4 and a view at +8. The current
     /// item lives at +184, so its id is at +188 and its view at +192. The string is copied through
-    /// we and the two ints are copied by hand; all three must move together or the id and view
+    /// CStringAssign and the two ints are copied by hand; all three must move together or the id and view
     /// would describe a different name.
     /// </summary>
     internal static unsafe void SetCurrentPlaylistItem(CMiniplayData* self, CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* sItem)
     {
         CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* current = (CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM*)((nint)self + 184);
-        we((ATL.k*)current, (ATL.k*)sItem);
+        CStringAssign((ATL.CStringT*)current, (ATL.CStringT*)sItem);
         *(int*)((nint)current + 4) = *(int*)((nint)sItem + 4);
         *(int*)((nint)current + 8) = *(int*)((nint)sItem + 8);
     }
 
     internal static unsafe void RenamePlaylist(CMiniplayData* self, int iPlaylistID, CPlayListSelectionMenu.PLAYLIST_VIEW playlistView,
-        ATL.k* strNewName)
+        ATL.CStringT* strNewName)
     {
         // A playlist is identified by the pair (id, view), not by the id alone. Both the current
         // item (+184) and the previous item (+196) are checked, and both are renamed when both
         // match.
         if (*(int*)((nint)self + 188) == iPlaylistID && *(int*)((nint)self + 192) == (int)playlistView)
         {
-            we((ATL.k*)((nint)self + 184), strNewName);
+            CStringAssign((ATL.CStringT*)((nint)self + 184), strNewName);
         }
 
         if (*(int*)((nint)self + 200) == iPlaylistID && *(int*)((nint)self + 204) == (int)playlistView)
         {
-            we((ATL.k*)((nint)self + 196), strNewName);
+            CStringAssign((ATL.CStringT*)((nint)self + 196), strNewName);
         }
     }
 
@@ -1649,7 +1648,7 @@ internal partial class Module1
         if (*(int*)((nint)self + 192) == 10)
         {
             CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* current = (CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM*)((nint)self + 184);
-            we((ATL.k*)current, (ATL.k*)sItem);
+            CStringAssign((ATL.CStringT*)current, (ATL.CStringT*)sItem);
             *(int*)((nint)current + 4) = *(int*)((nint)sItem + 4);
             *(int*)((nint)current + 8) = *(int*)((nint)sItem + 8);
         }
@@ -1657,7 +1656,7 @@ internal partial class Module1
         if (*(int*)((nint)self + 204) == 10)
         {
             CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* previous = (CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM*)((nint)self + 196);
-            we((ATL.k*)previous, (ATL.k*)sItem);
+            CStringAssign((ATL.CStringT*)previous, (ATL.CStringT*)sItem);
             *(int*)((nint)previous + 4) = *(int*)((nint)sItem + 4);
             *(int*)((nint)previous + 8) = *(int*)((nint)sItem + 8);
         }
@@ -1668,30 +1667,30 @@ internal partial class Module1
     /// then the track string goes to +208. Current itself is left unchanged, so right after this
     /// call previous and current hold the same playlist.
     /// </summary>
-    internal static unsafe void RememberTrack(CMiniplayData* self, ATL.k* strTrack)
+    internal static unsafe void RememberTrack(CMiniplayData* self, ATL.CStringT* strTrack)
     {
         CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* current = (CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM*)((nint)self + 184);
         CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* previous = (CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM*)((nint)self + 196);
-        we((ATL.k*)previous, (ATL.k*)current);
+        CStringAssign((ATL.CStringT*)previous, (ATL.CStringT*)current);
         *(int*)((nint)previous + 4) = *(int*)((nint)current + 4);
         *(int*)((nint)previous + 8) = *(int*)((nint)current + 8);
         // Only the track string is stored. Which playlist it belongs to is implied by the previous
         // slot filled just above.
-        we((ATL.k*)((nint)self + 208), strTrack);
+        CStringAssign((ATL.CStringT*)((nint)self + 208), strTrack);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GetRememberedTrack(CMiniplayData* self, ATL.k* strTrack)
+    internal static unsafe bool GetRememberedTrack(CMiniplayData* self, ATL.CStringT* strTrack)
     {
         bool found;
-        // The remembered track is returned only when wo reports false for the stored track string,
-        // and the previous slot's id and view equal the current slot's. In other words, the track
+        // The remembered track is returned only when CStringIsEmpty reports false for the stored
+        // track string, and the previous slot's id and view equal the current slot's. In other words, the track
         // counts only while the same playlist is still current. On any mismatch strTrack is left
         // untouched and false is returned.
-        if (!wo((ATL.n*)((nint)self + 208)) && *(int*)((nint)self + 204) == *(int*)((nint)self + 192) &&
+        if (!CStringIsEmpty((ATL.CSimpleStringT*)((nint)self + 208)) && *(int*)((nint)self + 204) == *(int*)((nint)self + 192) &&
             *(int*)((nint)self + 200) == *(int*)((nint)self + 188))
         {
-            we(strTrack, (ATL.k*)((nint)self + 208));
+            CStringAssign(strTrack, (ATL.CStringT*)((nint)self + 208));
             found = true;
         }
         else
@@ -1706,17 +1705,17 @@ internal partial class Module1
     /// Returns an association to the map's free list rather than freeing it. Its link at +8 takes
     /// the old free-list head from +16, and the association becomes the new head.
     /// </summary>
-    internal static unsafe void FreeAssoc(az* self, az.CAssoc* assoc)
+    internal static unsafe void FreeAssoc(CMap* self, CMap.CAssoc* assoc)
     {
         *(int*)((nint)assoc + 8) = *(int*)((nint)self + 16);
         *(int*)((nint)self + 16) = (int)assoc;
         *(int*)((nint)self + 12) = *(int*)((nint)self + 12) - 1;
         // The count at +12 was just decremented. When it reaches zero no association is in use,
-        // and qj is called on the map. A caller that frees more associations than it took would
-        // drive the count negative and never reach this branch.
+        // and RemoveAllAssocs is called on the map. A caller that frees more associations than it
+        // took would drive the count negative and never reach this branch.
         if (*(int*)((nint)self + 12) == 0)
         {
-            qj(self);
+            RemoveAllAssocs(self);
         }
     }
 
@@ -1732,7 +1731,7 @@ internal partial class Module1
             valid = 0;
         }
 
-        if ((byte)valid == 0)
+        if (valid == 0)
         {
             AfxThrowInvalidArgException();
         }
@@ -1758,7 +1757,7 @@ internal partial class Module1
 
     internal static unsafe void DestroySingleLock(CSingleLock* self)
     {
-        wy(self);
+        SingleLockUnlock(self);
     }
 
     /// <summary>
@@ -1778,7 +1777,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeGcRoot(be* self)
+    internal static unsafe void FreeGcRoot(TabIconStatesGcRoot* self)
     {
         System.IntPtr handle = (nint)(*(int*)self);
         var gcHandle = (System.Runtime.InteropServices.GCHandle)handle;
@@ -1790,17 +1789,16 @@ internal partial class Module1
     /// Retargets self's existing handle to other's target and allocates nothing. Both handles must
     /// already be allocated, and afterwards both refer to the same ITabIconStates object.
     /// </summary>
-    internal static unsafe be* AssignTabIconStates(be* self, be* other)
+    internal static unsafe TabIconStatesGcRoot* AssignTabIconStates(TabIconStatesGcRoot* self, TabIconStatesGcRoot* other)
     {
         ManagedInterfaces.ITabIconStates iconStates = null;
-        be* result = self;
         System.IntPtr handle = (nint)(*(int*)other);
         var gcHandle = (System.Runtime.InteropServices.GCHandle)handle;
         iconStates = (ManagedInterfaces.ITabIconStates)gcHandle.Target;
         handle = (nint)(*(int*)self);
         gcHandle = (System.Runtime.InteropServices.GCHandle)handle;
-        gcHandle.Target = (object)iconStates;
-        return result;
+        gcHandle.Target = iconStates;
+        return self;
     }
 
     internal static int _AfxInitManaged()
@@ -1810,7 +1808,7 @@ internal partial class Module1
     }
 
     internal static unsafe void SetDeviceIcon(CMoMainWndWithManagedData* self, CSelectDeviceMenu.EDeviceType deviceType,
-        ATL.k* deviceName)
+        ATL.CStringT* deviceName)
     {
         // The data-model handle lives at +2336. With no target attached, the method returns before
         // touching the cached icon at +2340 or the device name.
@@ -1867,7 +1865,7 @@ internal partial class Module1
         *(int*)((nint)self + 2340) = (int)dataModel.DeviceIcon;
         // The device name is copied into a new managed string; the native string buffer is not
         // kept.
-        dataModel.DeviceName = new string(wi((ATL.n*)deviceName));
+        dataModel.DeviceName = new string(CStringGetString((ATL.CSimpleStringT*)deviceName));
     }
 
     internal static unsafe void SetExistDeviceSelOrConfigured(CMoMainWndWithManagedData* self,
@@ -1936,14 +1934,14 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool Login(CMoMainWndWithManagedData* self, ATL.k* strUserName, ATL.k* strPassword)
+    internal static unsafe bool Login(CMoMainWndWithManagedData* self, ATL.CStringT* strUserName, ATL.CStringT* strPassword)
     {
         bool success;
         System.IntPtr handle = (nint)(*(int*)((nint)self + 2348));
         var loginHandle = (System.Runtime.InteropServices.GCHandle)handle;
         // User name and password are copied into managed strings before login is called.
-        success = ((ManagedInterfaces.ITormeraLogin)loginHandle.Target).login(new string(wi((ATL.n*)strUserName)),
-            new string(wi((ATL.n*)strPassword)));
+        success = ((ManagedInterfaces.ITormeraLogin)loginHandle.Target).login(new string(CStringGetString((ATL.CSimpleStringT*)strUserName)),
+            new string(CStringGetString((ATL.CSimpleStringT*)strPassword)));
         return success;
     }
 
@@ -1985,7 +1983,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyFormatString(CFormatString* self)
     {
-        wj((ATL.k*)self);
+        CStringDestruct((ATL.CStringT*)self);
     }
 
     internal static unsafe void ReleaseSharedPtr(boost.cb* self)
@@ -1994,24 +1992,24 @@ internal partial class Module1
         // nothing to release.
         var count = (boost.detail.shared_count*)((nint)self + 4);
         if (*(int*)count != 0)
-            nr(*(int*)count);
+            ReleaseCountedBase(*(int*)count);
     }
 
     internal static unsafe void ReleaseSharedPtr(boost.cc* self)
     {
         var count = (boost.detail.shared_count*)((nint)self + 4);
         if (*(int*)count != 0)
-            nr(*(int*)count);
+            ReleaseCountedBase(*(int*)count);
     }
 
     internal static unsafe void DestroyResString(CResString* self)
     {
-        wj((ATL.k*)self);
+        CStringDestruct((ATL.CStringT*)self);
     }
 
     internal static unsafe void DestroySplashProgress(MOPComponent.CMopSplahProgress* self)
     {
-        wj((ATL.k*)((nint)self + 12));
+        CStringDestruct((ATL.CStringT*)((nint)self + 12));
     }
 
     internal static unsafe void SetOperation(MOPComponent.CMopSplahProgress* self, char* op)
@@ -2029,7 +2027,7 @@ internal partial class Module1
 
     /// <summary>
     /// Splash progress layout: type at +8, text at +12, maximum at +16, position at +20, and -1 at
-    /// +24. Starting a run resets the position to 0 and then redraws through si.
+    /// +24. Starting a run resets the position to 0 and then redraws through RedrawSplashProgress.
     /// </summary>
     internal static unsafe void StartProgress(MOPComponent.CMopSplahProgress* self, IMoProgress.EProgressType type, int maxVal)
     {
@@ -2037,19 +2035,19 @@ internal partial class Module1
         *(int*)((nint)self + 16) = maxVal;
         *(int*)((nint)self + 20) = 0;
         *(int*)((nint)self + 24) = -1;
-        si(self);
+        RedrawSplashProgress(self);
     }
 
     internal static unsafe void SetPosition(MOPComponent.CMopSplahProgress* self, int pos)
     {
         *(int*)((nint)self + 20) = pos;
-        si(self);
+        RedrawSplashProgress(self);
     }
 
     internal static unsafe void StepBy(MOPComponent.CMopSplahProgress* self, int with)
     {
         *(int*)((nint)self + 20) = *(int*)((nint)self + 20) + with;
-        si(self);
+        RedrawSplashProgress(self);
     }
 
     internal static unsafe void AllowCancel(MOPComponent.CMopSplahProgress* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool allow)
@@ -2067,16 +2065,16 @@ internal partial class Module1
 
     /// <summary>
     /// The default display uses type 2 with maximum 1 and position 0. Its text is reloaded into the
-    /// string at +12 through abk with the id 681.
+    /// string at +12 through CStringLoadString with the id 681.
     /// </summary>
     internal static unsafe void ShowDefaultProgress(MOPComponent.CMopSplahProgress* self)
     {
         *(int*)((nint)self + 8) = 2;
-        abk((ATL.k*)((nint)self + 12), 681U);
+        CStringLoadString((ATL.CStringT*)((nint)self + 12), 681U);
         *(int*)((nint)self + 16) = 1;
         *(int*)((nint)self + 20) = 0;
         *(int*)((nint)self + 24) = -1;
-        si(self);
+        RedrawSplashProgress(self);
     }
 
     internal static unsafe void SetOperationResult(MOPComponent.CMopSplahProgress* self, int opResult, int param)
@@ -2098,7 +2096,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyUniqueId(CUniqueTormeraId* self)
     {
-        wj((ATL.k*)self);
+        CStringDestruct((ATL.CStringT*)self);
     }
 
     internal static unsafe void DeleteObject(void* p)
@@ -2169,7 +2167,7 @@ internal partial class Module1
             dllMainReasonSet = 1;
         }
 
-        if ((byte)dllMainReasonSet == 0)
+        if (dllMainReasonSet == 0)
         {
             return true;
         }
@@ -2185,7 +2183,7 @@ internal partial class Module1
         }
 
         // If the vcclrit reason has been set, the code is treated as outside the loader lock.
-        if ((byte)vcclritReasonSet != 0)
+        if (vcclritReasonSet != 0)
         {
             return true;
         }
@@ -2202,13 +2200,13 @@ internal partial class Module1
             otherReason = 0;
         }
 
-        return (byte)otherReason != 0;
+        return otherReason != 0;
     }
 
     internal static unsafe int _check_managed_app(void* cookie)
     {
         // Always returns 0. The KeepAlive call has no effect on that result.
-        GC.KeepAlive((object)int.MaxValue);
+        GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -2216,9 +2214,10 @@ internal partial class Module1
     internal static bool ShouldInitializeNative()
     {
         int shouldInitialize;
-        // Native startup is needed when tn holds and ma is not yet set. It is also needed when to
-        // holds, mc is not set, and the native startup state is still uninitialized.
-        if ((tn() && !ma) || (to() && !mc && __native_startup_state == __enative_startup_state.__uninitialized))
+        // Native startup is needed when HasPerProcess holds and defaultDomainInitializedPerProcess is
+        // not yet set. It is also needed when HasNative holds, defaultDomainInitializedNative is not
+        // set, and the native startup state is still uninitialized.
+        if ((HasPerProcess() && !defaultDomainInitializedPerProcess) || (HasNative() && !defaultDomainInitializedNative && __native_startup_state == __enative_startup_state.__uninitialized))
         {
             shouldInitialize = 1;
         }
@@ -2227,7 +2226,7 @@ internal partial class Module1
             shouldInitialize = 0;
         }
 
-        return (byte)shouldInitialize != 0;
+        return shouldInitialize != 0;
     }
 
     internal static void ResetInitialized()
@@ -2247,35 +2246,35 @@ internal partial class Module1
 
     internal static void ResetInitializedPerProcess()
     {
-        initializedPerProcess = default(b.Progress.State);
+        initializedPerProcess = default(CrtImplementationDetails.Progress.State);
     }
 
     internal static void ResetInitializedNative()
     {
-        initializedNative = default(b.Progress.State);
+        initializedNative = default(CrtImplementationDetails.Progress.State);
     }
 
     internal static void ResetInitializedPerAppDomain()
     {
-        initializedPerAppDomain = default(b.Progress.State);
+        initializedPerAppDomain = default(CrtImplementationDetails.Progress.State);
     }
 
     internal static void ResetInitializedVtables()
     {
-        initializedVtables = default(b.Progress.State);
+        initializedVtables = default(CrtImplementationDetails.Progress.State);
     }
 
-    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* self)
+    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        tq();
+        SetGcRootTarget((StringGcRoot*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeDefaultDomain();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void InitializeUninitializer(b.LanguageSupport* self)
+    internal static unsafe void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "The C++ module failed to load during registration for the unload events.\n");
-        adc(new System.EventHandler(OnDomainUnload));
+        SetGcRootTarget((StringGcRoot*)self, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(new System.EventHandler(OnDomainUnload));
     }
 
     internal static void ProcessAppExit()
@@ -2285,18 +2284,19 @@ internal partial class Module1
 
     internal static unsafe int OnNativeExit(void* cookie)
     {
-        // Runs the exit callbacks first, then clears ma. _cexit runs only if mg was set, and then
-        // the startup state returns to uninitialized, so a later load can initialize again.
+        // Runs the exit callbacks first, then clears defaultDomainInitializedPerProcess. _cexit runs
+        // only if defaultDomainInitializedNativeFromCctor was set, and then the startup state returns
+        // to uninitialized, so a later load can initialize again.
         _exit_callback();
-        ma = false;
-        if (mg)
+        defaultDomainInitializedPerProcess = false;
+        if (defaultDomainInitializedNativeFromCctor)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            mg = false;
+            defaultDomainInitializedNativeFromCctor = false;
         }
 
-        mc = false;
+        defaultDomainInitializedNative = false;
         return 0;
     }
 
@@ -2305,72 +2305,72 @@ internal partial class Module1
     internal static void OnDomainUnload(object source, EventArgs arguments)
     {
         // Exchange lets only the first unload after initialization proceed, even if the event
-        // fires more than once. The domain counter md is decremented once per domain, and only the
-        // last domain calls uh.
+        // fires more than once. The domain counter allDomainsCount is decremented once per domain,
+        // and only the last domain calls UninitializeDefaultDomain.
         if (initialized != 0 && System.Threading.Interlocked.Exchange(ref uninitialized, 1) == 0)
         {
-            var lastDomain = System.Threading.Interlocked.Decrement(ref md) == 0;
+            var lastDomain = System.Threading.Interlocked.Decrement(ref allDomainsCount) == 0;
             _app_exit_callback();
-            if ((byte)(lastDomain ? 1 : 0) != 0)
+            if (lastDomain)
             {
-                uh();
+                UninitializeDefaultDomain();
             }
         }
     }
 
     /// <summary>
-    /// Undoes the domain registration made in Initialize. An exception thrown here is passed to adb
-    /// together with the original failure, so neither is lost.
+    /// Undoes the domain registration made in Initialize. An exception thrown here is passed to
+    /// ThrowNestedModuleLoadException together with the original failure, so neither is lost.
     /// </summary>
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void Cleanup(b.LanguageSupport* self, Exception innerException)
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
     {
         try
         {
-            var lastDomain = (byte)(System.Threading.Interlocked.Decrement(ref md) == 0 ? 1 : 0) != 0;
+            var lastDomain = System.Threading.Interlocked.Decrement(ref allDomainsCount) == 0;
             ProcessAppExit();
             if (lastDomain)
             {
-                uh();
+                UninitializeDefaultDomain();
             }
         }
         catch (Exception exception)
         {
-            adb(innerException, exception);
+            ThrowNestedModuleLoadException(innerException, exception);
         }
         catch
         {
-            adb(innerException, null);
+            ThrowNestedModuleLoadException(innerException, null);
         }
     }
 
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void Initialize(b.LanguageSupport* self)
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* self)
     {
         var registered = false;
         // The increment sits in the finally block of an empty try inside a constrained region. It
-        // therefore cannot be cut off halfway, and registered is true exactly when md was
+        // therefore cannot be cut off halfway, and registered is true exactly when allDomainsCount was
         // incremented, which decides whether Cleanup may decrement it.
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            // The handle's target text serves as the error message if ue fails.
+            // The handle's target text serves as the error message if InitializeLanguageSupport fails.
             // InitializeDefaultAppDomain and InitializeUninitializer replace it with their own
             // message before each step.
-            SetGcRootTarget((cj*)self, "The C++ module failed to load.\n");
+            SetGcRootTarget((StringGcRoot*)self, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref md);
+                System.Threading.Interlocked.Increment(ref allDomainsCount);
                 registered = true;
             }
 
-            ue(self);
+            InitializeLanguageSupport(self);
         }
         catch (Exception exception)
         {
@@ -2379,8 +2379,9 @@ internal partial class Module1
                 Cleanup(self, exception);
             }
 
-            // The failure is passed to acz with the message of whichever step was last set.
-            acz(GetGcRootTarget((cj*)self), exception);
+            // The failure is passed to ThrowModuleLoadException with the message of whichever step was
+            // last set.
+            ThrowModuleLoadException(GetGcRootTarget((StringGcRoot*)self), exception);
         }
         catch
         {
@@ -2389,23 +2390,23 @@ internal partial class Module1
                 Cleanup(self, null);
             }
 
-            acz(GetGcRootTarget((cj*)self), (Exception)null);
+            ThrowModuleLoadException(GetGcRootTarget((StringGcRoot*)self), null);
         }
     }
 
-    internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* self)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
     {
-        AllocGcRoot((cj*)self);
+        AllocGcRoot((StringGcRoot*)self);
         return self;
     }
 
-    internal static unsafe void DestructLanguageSupport(b.LanguageSupport* self)
+    internal static unsafe void DestructLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
     {
-        FreeGcRoot((cj*)self);
+        FreeGcRoot((StringGcRoot*)self);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe cj* AllocGcRoot(cj* self)
+    internal static unsafe StringGcRoot* AllocGcRoot(StringGcRoot* self)
     {
         // The handle is allocated with a null target and stored as a 32-bit int. The message
         // strings set later become its target.
@@ -2415,7 +2416,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeGcRoot(cj* self)
+    internal static unsafe void FreeGcRoot(StringGcRoot* self)
     {
         // The handle word is zeroed after Free. A zero word marks the slot as empty.
         System.IntPtr handle = (nint)(*(int*)self);
@@ -2425,7 +2426,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe cj* SetGcRootTarget(cj* self, string text)
+    internal static unsafe StringGcRoot* SetGcRootTarget(StringGcRoot* self, string text)
     {
         System.IntPtr handle = (nint)(*(int*)self);
         var gcHandle = (System.Runtime.InteropServices.GCHandle)handle;
@@ -2433,7 +2434,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe string GetGcRootTarget(cj* self)
+    internal static unsafe string GetGcRootTarget(StringGcRoot* self)
     {
         System.IntPtr handle = (nint)(*(int*)self);
         var gcHandle = (System.Runtime.InteropServices.GCHandle)handle;
@@ -2459,7 +2460,7 @@ internal partial class Module1
     internal static bool HasLockObject()
     {
         int hasLock;
-        if (uu() == null)
+        if (GetLockObject() == null)
         {
             hasLock = 0;
         }
@@ -2468,7 +2469,7 @@ internal partial class Module1
             hasLock = 1;
         }
 
-        return (byte)hasLock != 0;
+        return hasLock != 0;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -2480,12 +2481,12 @@ internal partial class Module1
         {
             var lockObject = new System.Object();
             lockHandle = null;
-            ut(lockObject);
+            SetLockObject(lockObject);
             lockReferenceCount = 0;
         }
 
         // The count has no upper bound. Every InitializeLock must be matched by one
-        // ReleaseLockReference, because the release at zero calls uv.
+        // ReleaseLockReference, because the release at zero calls FreeLockHandle.
         lockReferenceCount++;
     }
 
@@ -2498,7 +2499,7 @@ internal partial class Module1
         // whether a matching ExitLock is needed.
         if (HasLockObject())
         {
-            System.Threading.Monitor.Enter(uu());
+            System.Threading.Monitor.Enter(GetLockObject());
             entered = true;
         }
 
@@ -2512,7 +2513,7 @@ internal partial class Module1
         var exited = false;
         if (HasLockObject())
         {
-            System.Threading.Monitor.Exit(uu());
+            System.Threading.Monitor.Exit(GetLockObject());
             exited = true;
         }
 
@@ -2533,7 +2534,7 @@ internal partial class Module1
         lockReferenceCount--;
         if (lockReferenceCount == 0)
         {
-            uv();
+            FreeLockHandle();
         }
     }
 
@@ -2548,9 +2549,9 @@ internal partial class Module1
             // set to 32. The table start is stored encoded, and begin and end both start at that
             // encoded value, meaning the list is empty.
             System.IntPtr table = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            mn = (delegate*<void>*)_encode_pointer(table.ToPointer());
-            mo = mn;
-            mm = 32U;
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(table.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32U;
             // Returns 0 when the lock could not be set up, leaving the table unallocated. The
             // app-domain variant below returns 1 in either case.
             result = 1;
@@ -2577,7 +2578,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -2596,7 +2597,7 @@ internal partial class Module1
     {
         bool isOff;
         // The value defaults to 0 when it is not stored, so a missing setting counts as off.
-        int value = vh(new string(ne), new string(ni), 0);
+        int value = GetProfileInt(new string(settingsSection), new string(firstSettingEntry), 0);
         int zero;
         if (value == 0)
         {
@@ -2615,7 +2616,7 @@ internal partial class Module1
     internal static unsafe bool IsSecondSettingOff()
     {
         bool isOff;
-        int value = vh(new string(ne), new string(nf), 0);
+        int value = GetProfileInt(new string(settingsSection), new string(secondSettingEntry), 0);
         int zero;
         if (value == 0)
         {
@@ -2634,7 +2635,7 @@ internal partial class Module1
     {
         // When no MiniDumpType is stored, the default 324 is used, and the value is cast to the
         // minidump flags as it is.
-        int dumpType = vh(new string(ne), "MiniDumpType", 324);
+        int dumpType = GetProfileInt(new string(settingsSection), "MiniDumpType", 324);
         return (_MINIDUMP_TYPE)dumpType;
     }
 
@@ -2647,7 +2648,7 @@ internal partial class Module1
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 20) = 0;
         ReadProcessCounters(self);
-        vv(self);
+        ReadGuiObjectCounts(self);
         return self;
     }
 

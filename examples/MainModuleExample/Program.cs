@@ -12,7 +12,7 @@ namespace MainModuleExample
     {
         private static unsafe void Main()
         {
-            Console.WriteLine("module started: initialized={0}, domains={1}, per-process={2}", Module1.initialized, Module1.md, Module1.initializedPerProcess);
+            Console.WriteLine("module started: initialized={0}, domains={1}, per-process={2}", Module1.initialized, Module1.allDomainsCount, Module1.initializedPerProcess);
 
             // The mini-player: tab, folding state and the playlist history.
             CMiniplayData* miniPlayer = (CMiniplayData*)Allocate(212);
@@ -25,17 +25,17 @@ namespace MainModuleExample
                 Module1.IsHubLinkTab(miniPlayer), Module1.IsHubLinkTabFolded(miniPlayer), tabSelector.Selections[0]);
 
             CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* item = (CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM*)Allocate(12);
-            SetText((ATL.k*)item, "Road trip");
+            SetText((ATL.CStringT*)item, "Road trip");
             *(int*)((nint)item + 4) = 42;
             *(int*)((nint)item + 8) = 3;
             Module1.SetCurrentPlaylistItem(miniPlayer, item);
-            ATL.k* track = (ATL.k*)Allocate(4);
+            ATL.CStringT* track = (ATL.CStringT*)Allocate(4);
             SetText(track, "Track 7");
             Module1.RememberTrack(miniPlayer, track);
-            Module1.RenamePlaylist(miniPlayer, 42, (CPlayListSelectionMenu.PLAYLIST_VIEW)3, SetText((ATL.k*)Allocate(4), "Long road trip"));
-            ATL.k* remembered = (ATL.k*)Allocate(4);
+            Module1.RenamePlaylist(miniPlayer, 42, (CPlayListSelectionMenu.PLAYLIST_VIEW)3, SetText((ATL.CStringT*)Allocate(4), "Long road trip"));
+            ATL.CStringT* remembered = (ATL.CStringT*)Allocate(4);
             bool found = Module1.GetRememberedTrack(miniPlayer, remembered);
-            Console.WriteLine("playlist \"{0}\": remembered track found={1} \"{2}\"", Text((ATL.k*)((nint)miniPlayer + 184)), found, Text(remembered));
+            Console.WriteLine("playlist \"{0}\": remembered track found={1} \"{2}\"", Text((ATL.CStringT*)((nint)miniPlayer + 184)), found, Text(remembered));
 
             // The main window with its managed slots: data model, features validator, sign-in.
             CMoMainWndWithManagedData* mainWindow = (CMoMainWndWithManagedData*)Allocate(2352);
@@ -44,13 +44,13 @@ namespace MainModuleExample
             *(int*)((nint)mainWindow + 2336) = Handle(dataModel);
             *(int*)((nint)mainWindow + 2344) = Handle(new FeaturesValidator());
             *(int*)((nint)mainWindow + 2348) = Handle(login);
-            Module1.SetDeviceIcon(mainWindow, (CSelectDeviceMenu.EDeviceType)6, SetText((ATL.k*)Allocate(4), "Pixel"));
+            Module1.SetDeviceIcon(mainWindow, (CSelectDeviceMenu.EDeviceType)6, SetText((ATL.CStringT*)Allocate(4), "Pixel"));
             Console.WriteLine("device icon {0} (cached {1}), name \"{2}\"", dataModel.DeviceIcon, *(int*)((nint)mainWindow + 2340), dataModel.DeviceName);
             Console.WriteLine("Kindle allowed={0}, Audible allowed={1}, USB allowed={2}",
                 Module1.IsDeviceTypeAllowed(mainWindow, CSelectDeviceMenu.EDeviceType.DeviceType_Kindle),
                 Module1.IsDeviceTypeAllowed(mainWindow, CSelectDeviceMenu.EDeviceType.DeviceType_Audible),
                 Module1.IsDeviceTypeAllowed(mainWindow, (CSelectDeviceMenu.EDeviceType)4));
-            bool loggedIn = Module1.Login(mainWindow, SetText((ATL.k*)Allocate(4), "user"), SetText((ATL.k*)Allocate(4), "secret"));
+            bool loggedIn = Module1.Login(mainWindow, SetText((ATL.CStringT*)Allocate(4), "user"), SetText((ATL.CStringT*)Allocate(4), "secret"));
             Console.WriteLine("login accepted={0}, logged in={1}", loggedIn, Module1.IsLoggedIn(mainWindow));
 
             // The player's tab icons, and two of MFC's helpers.
@@ -62,7 +62,7 @@ namespace MainModuleExample
             {
                 char* element = name;
                 Console.WriteLine("playing icon visible={0}; device name equals \"Pixel\": {1}", iconStates.PlayingIconShouldBeVisible,
-                    Module1.CompareStringElements(SetText((ATL.k*)Allocate(4), dataModel.DeviceName), &element));
+                    Module1.CompareStringElements(SetText((ATL.CStringT*)Allocate(4), dataModel.DeviceName), &element));
             }
 
             // The splash progress.
@@ -80,7 +80,7 @@ namespace MainModuleExample
 
             // The host unloads the domain: the exit tables run, the DLL detaches, the lock object goes.
             Module1.OnDomainUnload(null, EventArgs.Empty);
-            Console.WriteLine("module ended: domains={0}, lock object={1}, native state={2}", Module1.md, Module1.HasLockObject(),
+            Console.WriteLine("module ended: domains={0}, lock object={1}, native state={2}", Module1.allDomainsCount, Module1.HasLockObject(),
                 Module1.__native_startup_state);
         }
 
@@ -95,7 +95,7 @@ namespace MainModuleExample
             return memory.ToPointer();
         }
 
-        private static unsafe ATL.k* SetText(ATL.k* slot, string text)
+        private static unsafe ATL.CStringT* SetText(ATL.CStringT* slot, string text)
         {
             fixed (char* chars = text)
             {
@@ -105,9 +105,9 @@ namespace MainModuleExample
             return slot;
         }
 
-        private static unsafe string Text(ATL.k* slot)
+        private static unsafe string Text(ATL.CStringT* slot)
         {
-            return new string(Module1.wi((ATL.n*)slot));
+            return new string(Module1.CStringGetString((ATL.CSimpleStringT*)slot));
         }
 
         private static int Handle(object target)

@@ -1,11 +1,11 @@
-// Stand-in for the C++/CLI runtime's <CrtImplementationDetails> namespace (here "b"): the start-up progress states,
-// the language-support object, the module-load exceptions and the uninitializer that runs the module's unload
+// Stand-in for the C++/CLI runtime's <CrtImplementationDetails> namespace: the start-up progress states, the
+// language-support object, the module-load exceptions and the uninitializer that runs the module's unload
 // handlers. Own code, written from Module1's callers.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Progress of one start-up step.

@@ -3,7 +3,7 @@
  * Module1 calls through DllImport("MainModuleNative"). Own code, written from Module1's callers; only the
  * functions that are called are here. The program's layouts are 32-bit, so a CString is a 4-byte slot: it
  * holds a handle into this library's table of UTF-16 strings (0 is the empty string). List nodes live in the
- * same table. Built by 002_part/MainModule.csproj with gcc into libMainModuleNative.so.
+ * same table. Built by MainModule/MainModule.csproj with gcc into libMainModuleNative.so.
  */
 #include <dlfcn.h>
 #include <pthread.h>
@@ -124,7 +124,7 @@ uint32_t *wd(uint32_t *self, const wchar16 *text)
 }
 
 /* CString::operator=(const CString&) */
-uint32_t *we(uint32_t *self, const uint32_t *other)
+uint32_t *CStringAssign(uint32_t *self, const uint32_t *other)
 {
     if (self != other && *self != *other)
     {
@@ -134,26 +134,26 @@ uint32_t *we(uint32_t *self, const uint32_t *other)
 }
 
 /* CSimpleStringT::GetString() */
-const wchar16 *wi(const uint32_t *self)
+const wchar16 *CStringGetString(const uint32_t *self)
 {
     return string_text(self);
 }
 
 /* CSimpleStringT::IsEmpty() */
-unsigned char wo(const uint32_t *self)
+unsigned char CStringIsEmpty(const uint32_t *self)
 {
     return string_text(self)[0] == 0;
 }
 
 /* CString::~CString() */
-void wj(uint32_t *self)
+void CStringDestruct(uint32_t *self)
 {
     free(handle_free(*self));
     *self = 0;
 }
 
 /* CString::Compare(LPCWSTR): ordinal, negative, zero or positive. */
-int vw(const uint32_t *self, const wchar16 *text)
+int CStringCompare(const uint32_t *self, const wchar16 *text)
 {
     const wchar16 *mine = string_text(self);
     size_t i = 0;
@@ -170,7 +170,7 @@ int vw(const uint32_t *self, const wchar16 *text)
 
 /* CString::LoadString(UINT): no string table ships with the stand-in, so every id is a missing resource:
    FALSE, and the string keeps its text. */
-int abk(uint32_t *self, unsigned int id)
+int CStringLoadString(uint32_t *self, unsigned int id)
 {
     (void)self;
     (void)id;
@@ -187,7 +187,7 @@ struct node
 };
 
 /* CStringList::AddTail(const CString&): returns the new node's POSITION. */
-void *wu(uint32_t *list, const uint32_t *text)
+void *CStringListAddTail(uint32_t *list, const uint32_t *text)
 {
     struct node *item = calloc(1, sizeof(struct node));
     uint32_t handle;
@@ -212,7 +212,7 @@ void *wu(uint32_t *list, const uint32_t *text)
 }
 
 /* CStringList::RemoveAll() */
-void wt(uint32_t *list)
+void CStringListRemoveAll(uint32_t *list)
 {
     uint32_t handle = list[1];
     while (handle != 0)
@@ -223,7 +223,7 @@ void wt(uint32_t *list)
             break;
         }
         handle = item->next;
-        wj(&item->text);
+        CStringDestruct(&item->text);
         free(item);
     }
     list[1] = 0;
@@ -236,7 +236,7 @@ void wt(uint32_t *list)
 
 /* CSingleLock::Unlock(): a held lock is let go; TRUE when the lock is no longer held. The sync object is the
    host's; the stand-in keeps none of its own. */
-int wy(int32_t *self)
+int SingleLockUnlock(int32_t *self)
 {
     if (self[2] != 0)
     {
@@ -254,13 +254,13 @@ void delete(void *memory)
 }
 
 /* operator delete[](void*) */
-void wn(void *memory)
+void DeleteArray(void *memory)
 {
     free(memory);
 }
 
 /* CPlex::FreeDataChain(): each block's first 4 bytes link to the next block. */
-void wa(void *self)
+void CPlexFreeDataChain(void *self)
 {
     void *block = self;
     while (block != NULL)

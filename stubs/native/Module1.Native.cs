@@ -36,17 +36,17 @@ internal partial class Module1
     /// <summary>
     /// The default domain has run the per-process initialization.
     /// </summary>
-    internal static bool ma;
+    internal static bool defaultDomainInitializedPerProcess;
 
     /// <summary>
     /// The default domain has run the native initialization.
     /// </summary>
-    internal static bool mc;
+    internal static bool defaultDomainInitializedNative;
 
     /// <summary>
     /// The native initialization was run by this module's start-up, so its exit runs _cexit.
     /// </summary>
-    internal static bool mg;
+    internal static bool defaultDomainInitializedNativeFromCctor;
 
     /// <summary>
     /// The module has been started in the default domain.
@@ -56,22 +56,22 @@ internal partial class Module1
     /// <summary>
     /// The number of domains in which the module is started.
     /// </summary>
-    internal static int md;
+    internal static int allDomainsCount;
 
     /// <summary>
     /// The encoded start of the process exit table (an entry takes one 4-byte word in the 32-bit program).
     /// </summary>
-    internal static unsafe void* mn;
+    internal static unsafe void* __onexitbegin_m;
 
     /// <summary>
     /// The encoded end of the process exit table.
     /// </summary>
-    internal static unsafe void* mo;
+    internal static unsafe void* __onexitend_m;
 
     /// <summary>
     /// The size of the process exit table in 4-byte words; 0 while there is no table.
     /// </summary>
-    internal static uint mm;
+    internal static uint __exit_list_size;
 
     /// <summary>
     /// The module's one PostDllMain object, made by the per-process initialization.
@@ -85,25 +85,25 @@ internal partial class Module1
     /// <summary>
     /// The settings section: a native string whose text is not in the code, so it holds none.
     /// </summary>
-    internal static unsafe char* ne;
+    internal static unsafe char* settingsSection;
 
     /// <summary>
     /// A native string whose text is not in the code.
     /// </summary>
-    internal static unsafe char* nf;
+    internal static unsafe char* secondSettingEntry;
 
     /// <summary>
     /// A native string whose text is not in the code.
     /// </summary>
-    internal static unsafe char* ni;
+    internal static unsafe char* firstSettingEntry;
 
     #endregion
 
     #region settings file
 
     /// <summary>
-    /// The plain settings file vh reads: "[section]" headers and "name=value" lines; names before any header belong
-    /// to the section with the empty name.
+    /// The plain settings file GetProfileInt reads: "[section]" headers and "name=value" lines; names before any
+    /// header belong to the section with the empty name.
     /// </summary>
     internal static string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MainModule.ini");
 
@@ -118,7 +118,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.ModuleInitializer]
     internal static unsafe void LoadModule()
     {
-        b.LanguageSupport languageSupport = default(b.LanguageSupport);
+        CrtImplementationDetails.LanguageSupport languageSupport = default(CrtImplementationDetails.LanguageSupport);
         ConstructLanguageSupport(&languageSupport);
         try
         {
@@ -134,7 +134,7 @@ internal partial class Module1
     /// The language support's start-up: vtables, then in the default domain the native and per-process parts, then
     /// the domain's own part, and last the registration for the unload events.
     /// </summary>
-    internal static unsafe void ue(b.LanguageSupport* self)
+    internal static unsafe void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
     {
         isDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
         Entered |= isDefaultDomain;
@@ -187,11 +187,11 @@ internal partial class Module1
     /// <summary>
     /// Managed code has no vtable fix-ups, so this step only records its progress.
     /// </summary>
-    internal static unsafe void InitializeVtables(b.LanguageSupport* self)
+    internal static unsafe void InitializeVtables(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "Module start-up stopped while its virtual tables were being set up.\n");
-        initializedVtables = b.Progress.State.Started;
-        initializedVtables = b.Progress.State.Finished;
+        SetGcRootTarget((StringGcRoot*)self, "Module start-up stopped while its virtual tables were being set up.\n");
+        initializedVtables = CrtImplementationDetails.Progress.State.Started;
+        initializedVtables = CrtImplementationDetails.Progress.State.Finished;
     }
 
     /// <summary>
@@ -199,11 +199,11 @@ internal partial class Module1
     /// is under way. This assembly holds no native initializers; the stand-in library initializes itself when it
     /// is loaded.
     /// </summary>
-    internal static unsafe void InitializeNative(b.LanguageSupport* self)
+    internal static unsafe void InitializeNative(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "Module start-up stopped while the native side was being started.\n");
-        initializedNative = b.Progress.State.Started;
-        mc = true;
+        SetGcRootTarget((StringGcRoot*)self, "Module start-up stopped while the native side was being started.\n");
+        initializedNative = CrtImplementationDetails.Progress.State.Started;
+        defaultDomainInitializedNative = true;
         if (!IsOutsideLoaderLock() || __native_startup_state == __enative_startup_state.__initializing)
         {
             _amsg_exit(33);
@@ -213,38 +213,38 @@ internal partial class Module1
         {
             __native_startup_state = __enative_startup_state.__initializing;
             __native_startup_state = __enative_startup_state.__initialized;
-            mg = true;
+            defaultDomainInitializedNativeFromCctor = true;
         }
 
-        initializedNative = b.Progress.State.Finished;
+        initializedNative = CrtImplementationDetails.Progress.State.Finished;
     }
 
     /// <summary>
     /// Makes the process exit table, then runs the per-process initializers: the MFC raw attach and the
     /// PostDllMain object, whose undoing each registers in that table.
     /// </summary>
-    internal static unsafe void InitializePerProcess(b.LanguageSupport* self)
+    internal static unsafe void InitializePerProcess(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "Module start-up stopped in the once-per-process step.\n");
-        initializedPerProcess = b.Progress.State.Started;
+        SetGcRootTarget((StringGcRoot*)self, "Module start-up stopped in the once-per-process step.\n");
+        initializedPerProcess = CrtImplementationDetails.Progress.State.Started;
         _initatexit_m();
         InitializeRawDllMain();
         postDllMain = (PostDllMain*)Marshal.AllocHGlobal(sizeof(PostDllMain));
         ConstructPostDllMain(postDllMain);
         _atexit_m(&DestroyPostDllMain);
-        initializedPerProcess = b.Progress.State.Finished;
-        ma = true;
+        initializedPerProcess = CrtImplementationDetails.Progress.State.Finished;
+        defaultDomainInitializedPerProcess = true;
     }
 
     /// <summary>
     /// Makes the domain's exit table; this module has no per-domain initializers.
     /// </summary>
-    internal static unsafe void InitializePerAppDomain(b.LanguageSupport* self)
+    internal static unsafe void InitializePerAppDomain(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetGcRootTarget((cj*)self, "Module start-up stopped in the step run for each application domain.\n");
-        initializedPerAppDomain = b.Progress.State.Started;
+        SetGcRootTarget((StringGcRoot*)self, "Module start-up stopped in the step run for each application domain.\n");
+        initializedPerAppDomain = CrtImplementationDetails.Progress.State.Started;
         _initatexit_app_domain();
-        initializedPerAppDomain = b.Progress.State.Finished;
+        initializedPerAppDomain = CrtImplementationDetails.Progress.State.Finished;
     }
 
     internal static unsafe void DestroyPostDllMain()
@@ -257,7 +257,7 @@ internal partial class Module1
     /// <summary>
     /// Whether per-process initializers exist: they do (the raw attach and the PostDllMain object).
     /// </summary>
-    internal static bool tn()
+    internal static bool HasPerProcess()
     {
         return true;
     }
@@ -265,7 +265,7 @@ internal partial class Module1
     /// <summary>
     /// Whether native initializers exist in this assembly: none do.
     /// </summary>
-    internal static bool to()
+    internal static bool HasNative()
     {
         return false;
     }
@@ -274,7 +274,7 @@ internal partial class Module1
     /// Makes the default domain load the module. Managed code cannot enter the default domain from another one,
     /// so the do-nothing callback runs in the current domain.
     /// </summary>
-    internal static unsafe void tq()
+    internal static unsafe void InitializeDefaultDomain()
     {
         _check_managed_app(null);
     }
@@ -282,7 +282,7 @@ internal partial class Module1
     /// <summary>
     /// Ends the native side when the module was started in the default domain and that domain goes away.
     /// </summary>
-    internal static unsafe void uh()
+    internal static unsafe void UninitializeDefaultDomain()
     {
         if (Entered && AppDomain.CurrentDomain.IsDefaultAppDomain())
         {
@@ -293,22 +293,22 @@ internal partial class Module1
     /// <summary>
     /// Throws the module-load failure with the message of the step that failed.
     /// </summary>
-    internal static void acz(string message, Exception innerException)
+    internal static void ThrowModuleLoadException(string message, Exception innerException)
     {
-        throw new b.ModuleLoadException(message, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(message, innerException);
     }
 
-    internal static void acz(string message)
+    internal static void ThrowModuleLoadException(string message)
     {
-        throw new b.ModuleLoadException(message);
+        throw new CrtImplementationDetails.ModuleLoadException(message);
     }
 
     /// <summary>
     /// Throws when cleaning up after a failed load failed too, with the first failure as the inner exception.
     /// </summary>
-    internal static void adb(Exception innerException, Exception nestedException)
+    internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
     {
-        throw new b.ModuleLoadExceptionHandlerException(
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException(
             "Module start-up had already failed, and cleaning up after that failure failed as well.\n",
             innerException);
     }
@@ -316,9 +316,9 @@ internal partial class Module1
     /// <summary>
     /// Registers a handler for the domain's unload and the process exit.
     /// </summary>
-    internal static void adc(EventHandler handler)
+    internal static void RegisterModuleUninitializer(EventHandler handler)
     {
-        b.ModuleUninitializer.Instance.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer.Instance.AddHandler(handler);
     }
 
     #endregion
@@ -330,10 +330,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void _exit_callback()
     {
-        if (mm != 0)
+        if (__exit_list_size != 0)
         {
-            RunExitTable(ref mn, ref mo);
-            mm = 0;
+            RunExitTable(ref __onexitbegin_m, ref __onexitend_m);
+            __exit_list_size = 0;
             ReleaseLockReference();
         }
     }
@@ -389,16 +389,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int _atexit_m(delegate*<void> func)
     {
-        if (mm == 0)
+        if (__exit_list_size == 0)
         {
             return -1;
         }
 
-        void* begin = _decode_pointer(mn);
-        void* end = _decode_pointer(mo);
-        int result = _atexit_helper(_encode_pointer((void*)func), ref mm, ref end, ref begin);
-        mn = _encode_pointer(begin);
-        mo = _encode_pointer(end);
+        void* begin = _decode_pointer(__onexitbegin_m);
+        void* end = _decode_pointer(__onexitend_m);
+        int result = _atexit_helper(_encode_pointer((void*)func), ref __exit_list_size, ref end, ref begin);
+        __onexitbegin_m = _encode_pointer(begin);
+        __onexitend_m = _encode_pointer(end);
         return result;
     }
 
@@ -457,7 +457,7 @@ internal partial class Module1
     /// <summary>
     /// The lock object, or null when there is none.
     /// </summary>
-    internal static object uu()
+    internal static object GetLockObject()
     {
         ValueType handle = GetLockHandle();
         return handle != null ? ((GCHandle)handle).Target : null;
@@ -466,7 +466,7 @@ internal partial class Module1
     /// <summary>
     /// Sets the lock object, allocating its handle on first use.
     /// </summary>
-    internal static unsafe void ut(object value)
+    internal static unsafe void SetLockObject(object value)
     {
         if (lockHandle == null)
         {
@@ -482,7 +482,7 @@ internal partial class Module1
     /// <summary>
     /// Frees the lock object's handle.
     /// </summary>
-    internal static unsafe void uv()
+    internal static unsafe void FreeLockHandle()
     {
         if (lockHandle != null)
         {
@@ -502,7 +502,7 @@ internal partial class Module1
     /// boost's sp_counted_base::release: the control block is vptr +0, use count +4, weak count +8, at a 32-bit
     /// address. The last use calls dispose (vtable slot 1); the last weak reference then calls destroy (slot 2).
     /// </summary>
-    internal static unsafe void nr(int pi)
+    internal static unsafe void ReleaseCountedBase(int pi)
     {
         int* block = (int*)(nint)(uint)pi;
         if (Interlocked.Decrement(ref block[1]) == 0)
@@ -527,18 +527,18 @@ internal partial class Module1
     /// CMap::RemoveAll for keys and values that need no destruction: frees the hash table (+4) and the blocks
     /// (+20), and empties the count (+12) and the free list (+16).
     /// </summary>
-    internal static unsafe void qj(az* map)
+    internal static unsafe void RemoveAllAssocs(CMap* map)
     {
         int hashTable = *(int*)((nint)map + 4);
         if (hashTable != 0)
         {
-            wn((void*)(nint)(uint)hashTable);
+            DeleteArray((void*)(nint)(uint)hashTable);
             *(int*)((nint)map + 4) = 0;
         }
 
         *(int*)((nint)map + 12) = 0;
         *(int*)((nint)map + 16) = 0;
-        wa((CPlex*)(nint)(uint)*(int*)((nint)map + 20));
+        CPlexFreeDataChain((CPlex*)(nint)(uint)*(int*)((nint)map + 20));
         *(int*)((nint)map + 20) = 0;
     }
 
@@ -546,7 +546,7 @@ internal partial class Module1
     /// Redraws the splash progress: the value shown is the position as a percentage of the maximum, kept at +24.
     /// The window that paints it is the host's.
     /// </summary>
-    internal static unsafe void si(MOPComponent.CMopSplahProgress* self)
+    internal static unsafe void RedrawSplashProgress(MOPComponent.CMopSplahProgress* self)
     {
         int maximum = *(int*)((nint)self + 16);
         int position = *(int*)((nint)self + 20);
@@ -558,7 +558,7 @@ internal partial class Module1
     /// Reads an integer setting from the settings file; the default when the file, the section, the name or a
     /// number is missing.
     /// </summary>
-    internal static int vh(string section, string entry, int defaultValue)
+    internal static int GetProfileInt(string section, string entry, int defaultValue)
     {
         if (!File.Exists(settingsFile))
         {
@@ -593,7 +593,7 @@ internal partial class Module1
     /// <summary>
     /// Fills the GDI (+8) and USER (+12) object counts. Only Windows has them; elsewhere they stay 0.
     /// </summary>
-    internal static unsafe void vv(ManagedUtilLib.ProcessInfo* self)
+    internal static unsafe void ReadGuiObjectCounts(ManagedUtilLib.ProcessInfo* self)
     {
         if (Environment.OSVersion.Platform == PlatformID.Win32NT)
         {

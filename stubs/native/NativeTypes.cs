@@ -8,13 +8,13 @@ namespace ATL
 {
     /// <summary>MFC CString (CStringT&lt;wchar_t, StrTraitMFC&gt;): one 4-byte slot.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct k
+    internal struct CStringT
     {
     }
 
     /// <summary>CSimpleStringT&lt;wchar_t&gt;, the base of CString, at the same address.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct n
+    internal struct CSimpleStringT
     {
     }
 
@@ -183,7 +183,7 @@ internal struct CStringList
 
 /// <summary>MFC CMap with 4-byte keys and values: vptr +0, hash table +4, its size +8, count +12, free list +16, blocks +20, block size +24.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 28)]
-internal struct az
+internal struct CMap
 {
     /// <summary>An association: key +0, value +4, next +8, hash value +12.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)]
@@ -200,7 +200,7 @@ internal struct o
 
 /// <summary>gcroot&lt;ITabIconStates^&gt;.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct be
+internal struct TabIconStatesGcRoot
 {
 }
 
@@ -226,7 +226,7 @@ internal struct bo
 
 /// <summary>gcroot&lt;String^&gt;.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct cj
+internal struct StringGcRoot
 {
 }
 

@@ -78,7 +78,7 @@ namespace MainModule.Tests
             Assert.Equal("Road trip", Read(player, 196));
             Assert.Equal(42, Int(player, 200));
 
-            ATL.k* track = Text("");
+            ATL.CStringT* track = Text("");
             Assert.True(Module1.GetRememberedTrack(player, track));
             Assert.Equal("Track 7", Read(track, 0));
             Module1.DestroyLastPlayListItem((CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM*)((nint)player + 184));
@@ -105,7 +105,7 @@ namespace MainModule.Tests
             Assert.Equal("Renamed", Read(player, 196));
 
             // The remembered track counts only while its playlist is current.
-            ATL.k* track = Text("untouched");
+            ATL.CStringT* track = Text("untouched");
             Assert.False(Module1.GetRememberedTrack(player, track));
             Assert.Equal("untouched", Read(track, 0));
             Module1.RememberTrack(player, Text(""));
@@ -177,8 +177,8 @@ namespace MainModule.Tests
             Module1.HidePlayingIcon(wrapper);
             Assert.False(shown.PlayingIconShouldBeVisible);
 
-            be* mine = (be*)((nint)wrapper + 16);
-            be* theirs = (be*)Allocate(4);
+            TabIconStatesGcRoot* mine = (TabIconStatesGcRoot*)((nint)wrapper + 16);
+            TabIconStatesGcRoot* theirs = (TabIconStatesGcRoot*)Allocate(4);
             SetInt(theirs, 0, Handle(other));
             Module1.AssignTabIconStates(mine, theirs);
             Module1.HidePlayingIcon(wrapper);
@@ -216,10 +216,10 @@ namespace MainModule.Tests
         {
             // The module initializer ran the loader's start-up when the assembly loaded.
             Assert.Equal(1, Module1.initialized);
-            Assert.Equal(1, Module1.md);
-            Assert.Equal(b.Progress.State.Finished, Module1.initializedPerProcess);
-            Assert.Equal(b.Progress.State.Finished, Module1.initializedPerAppDomain);
-            Assert.True(Module1.ma && Module1.mc && Module1.mg);
+            Assert.Equal(1, Module1.allDomainsCount);
+            Assert.Equal(CrtImplementationDetails.Progress.State.Finished, Module1.initializedPerProcess);
+            Assert.Equal(CrtImplementationDetails.Progress.State.Finished, Module1.initializedPerAppDomain);
+            Assert.True(Module1.defaultDomainInitializedPerProcess && Module1.defaultDomainInitializedNative && Module1.defaultDomainInitializedNativeFromCctor);
             Assert.True(Module1.HasLockObject());
             Assert.Equal(1, *(int*)Module1.postDllMain);
             HINSTANCE__* instance = (HINSTANCE__*)(nint)((int*)Module1.postDllMain)[1];
@@ -233,8 +233,8 @@ namespace MainModule.Tests
             Module1.OnDomainUnload(null, EventArgs.Empty);
             Module1.OnDomainUnload(null, EventArgs.Empty);
             Assert.Equal(20, exitCalls.Count);
-            Assert.Equal(0, Module1.md);
-            Assert.False(Module1.ma || Module1.mc || Module1.mg);
+            Assert.Equal(0, Module1.allDomainsCount);
+            Assert.False(Module1.defaultDomainInitializedPerProcess || Module1.defaultDomainInitializedNative || Module1.defaultDomainInitializedNativeFromCctor);
             Assert.Equal(__enative_startup_state.__uninitialized, Module1.__native_startup_state);
             Assert.False(Module1.HasLockObject());
 
@@ -278,7 +278,7 @@ namespace MainModule.Tests
             Assert.True(Module1.IsFirstSettingOff());
             Assert.True(Module1.IsSecondSettingOff());
             Assert.Equal(324, (int)Module1.GetMiniDumpType());
-            // The section and the two switch names are the hidden native strings ne, nf and ni: empty here.
+            // The section and the two switch names are hidden native strings: empty here.
             File.WriteAllText(file, "MiniDumpType=2\n=1\n");
             try
             {
@@ -318,9 +318,9 @@ namespace MainModule.Tests
             Assert.Equal(0, Module1.CompareIntElements(&five, &six));
 
             // An association goes to the free list; the last one empties the map.
-            az* map = (az*)Allocate(28);
-            az.CAssoc* first = (az.CAssoc*)Allocate(16);
-            az.CAssoc* second = (az.CAssoc*)Allocate(16);
+            CMap* map = (CMap*)Allocate(28);
+            CMap.CAssoc* first = (CMap.CAssoc*)Allocate(16);
+            CMap.CAssoc* second = (CMap.CAssoc*)Allocate(16);
             SetInt(map, 12, 2);
             Module1.FreeAssoc(map, first);
             Assert.Equal((int)first, Int(map, 16));
@@ -398,9 +398,9 @@ namespace MainModule.Tests
             throw new OutOfMemoryException("no memory below 4 GB");
         }
 
-        private static ATL.k* Text(string text, ATL.k* slot = null)
+        private static ATL.CStringT* Text(string text, ATL.CStringT* slot = null)
         {
-            slot = slot != null ? slot : (ATL.k*)Allocate(4);
+            slot = slot != null ? slot : (ATL.CStringT*)Allocate(4);
             fixed (char* chars = text)
             {
                 Module1.wd(slot, chars);
@@ -412,7 +412,7 @@ namespace MainModule.Tests
         private static CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* Item(string name, int id, int view)
         {
             CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM* item = (CMpLastUsedPlaysets.sLAST_PLAY_LIST_ITEM*)Allocate(12);
-            Text(name, (ATL.k*)item);
+            Text(name, (ATL.CStringT*)item);
             SetInt(item, 4, id);
             SetInt(item, 8, view);
             return item;
@@ -420,7 +420,7 @@ namespace MainModule.Tests
 
         private static string Read(void* block, int offset)
         {
-            return new string(Module1.wi((ATL.n*)((nint)block + offset)));
+            return new string(Module1.CStringGetString((ATL.CSimpleStringT*)((nint)block + offset)));
         }
 
         private static int Int(void* block, int offset)
