@@ -38,7 +38,7 @@ namespace IxroVex
                 Host = Dns.GetHostEntry(Dns.GetHostName());
                 foreach (IPAddress ip in Host.AddressList)
                 {
-                    if (ip.AddressFamily.ToString() == "InterNetwork")
+                    if (ip.AddressFamily == AddressFamily.InterNetwork)
                     {
                         IPAddr = ip.ToString();
                         break;

@@ -40,7 +40,7 @@ namespace IxroVex.Discography
             if (string.IsNullOrEmpty(sentArtistId))
                 return ;
 
-            string response = WebRequest(sentArtistId);
+            string response = RequestReleaseGroups(sentArtistId);
 		    BackgroundWorker workerSender = sender as BackgroundWorker; 
 		    if ( workerSender!= null && workerSender.CancellationPending)
 		    {
@@ -62,7 +62,7 @@ namespace IxroVex.Discography
 
         private List<MusicReleaseGroup> ParseResponse(string response)
         {
-            List<MusicReleaseGroup> namesOfAlbums = new List<MusicReleaseGroup>(10);
+            List<MusicReleaseGroup> releaseGroups = new List<MusicReleaseGroup>(10);
 		    //split rows
             char[] rowSeparator = { '\n' };
             string[] rowResult = response.Split(rowSeparator);
@@ -85,19 +85,19 @@ namespace IxroVex.Discography
                         releaseGroup.ReleaseYear = int.Parse(res[0]);
 				    }
                     releaseGroup.ASIN = values[(int)ReleaseGroupAttribute.ASIN];
-					namesOfAlbums.Add(releaseGroup);
+					releaseGroups.Add(releaseGroup);
 			    }
 		    }
-		    return namesOfAlbums;
+		    return releaseGroups;
         }
 
 	    
-        private string WebRequest(string artistId)
+        private string RequestReleaseGroups(string artistId)
 	    {
 		    StringBuilder requestUrl = new StringBuilder(baseUrl);
 		    requestUrl.Append(artistId);
 
-		    WebRequest request = System.Net.WebRequest.Create(requestUrl.ToString());
+		    WebRequest request = WebRequest.Create(requestUrl.ToString());
             try
             {
                 using (HttpWebResponse webResponse = request.GetResponse() as HttpWebResponse)

@@ -55,7 +55,7 @@ namespace IxroVex.Favorites
             this.listName = listName;
             modified = -1;
             isNew = true;
-            IsMarkedToDelete = (stationId == -1) && (uberId == -1) ? true : false;
+            IsMarkedToDelete = (stationId == -1) && (uberId == -1);
             this.sortIndex = sortIndex;
         }
 

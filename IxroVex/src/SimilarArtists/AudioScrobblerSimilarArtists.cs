@@ -66,8 +66,7 @@ namespace IxroVex.SimilarArtists
                 string[] cell = res.Split(columnSeparator);
                 if (cell.Length > 2)
                 {
-                    SimilarArtistInterface obj = new SimilarArtistsServer(string.Join(",", cell, 2, cell.Length - 2), Convert.ToSingle(cell[0], CultureInfo.InvariantCulture));
-                    list.Add(obj);
+                    list.Add(new SimilarArtistsServer(string.Join(",", cell, 2, cell.Length - 2), Convert.ToSingle(cell[0], CultureInfo.InvariantCulture)));
                 }
             }
             return list;

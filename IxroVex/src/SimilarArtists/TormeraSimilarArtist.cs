@@ -70,8 +70,7 @@ namespace IxroVex.SimilarArtists
                 string[] cell = res.Split(columnSeparator);
                 if (cell.Length > 1)
                 {
-                    SimilarArtistInterface obj = new SimilarArtistsServer(cell[0], Convert.ToSingle(cell[cell.Length - 1], CultureInfo.InvariantCulture));
-                    list.Add(obj);
+                    list.Add(new SimilarArtistsServer(cell[0], Convert.ToSingle(cell[cell.Length - 1], CultureInfo.InvariantCulture)));
                 }
             }
             return list;

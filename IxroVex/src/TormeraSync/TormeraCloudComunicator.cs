@@ -46,11 +46,11 @@ namespace IxroVex.TormeraSync
 			collection = col;
 		}
 
-		private System.Net.WebRequest CreateRequest(string url, eMethod mh)
+		private System.Net.WebRequest CreateRequest(string url, eMethod method)
 		{
 			System.Net.WebRequest request = System.Net.WebRequest.Create(url);
 			request.Headers.Add(userAccount.AuthenticationHeader);
-			request.Method = mh.ToString();
+			request.Method = method.ToString();
 			return request;
 		}
 
