@@ -15,10 +15,7 @@ namespace SearchMusic
         /// </summary>
         protected override int CompareTracks(ITrack a, ITrack b)
         {
-            int num, num2;
-            num = a.SequenceNumber.CompareTo(b.SequenceNumber);
-            num2 = num;
-            return num2;
+            return a.SequenceNumber.CompareTo(b.SequenceNumber);
         }
     }
 
@@ -77,10 +74,10 @@ namespace SearchMusic
             bool isAlbumResult;
             amazonSearchResult = null;
             amazonSearchResult = (searchResult as AmazonSearchResult);
-            isAlbumResult = amazonSearchResult != null && amazonSearchResult.IsAlbum == true;
+            isAlbumResult = amazonSearchResult != null && amazonSearchResult.IsAlbum;
             // A single-track shop result from a different album is dropped. Album must be non-null
             // here, or Equals throws.
-            if (amazonSearchResult != null && amazonSearchResult.IsAlbum == false && amazonSearchResult.Album.Equals(m_album.Album) == false)
+            if (amazonSearchResult != null && !amazonSearchResult.IsAlbum && !amazonSearchResult.Album.Equals(m_album.Album))
             {
                 return;
             }
@@ -88,24 +85,24 @@ namespace SearchMusic
             searchResultsTrack = CreateSearchResultTrack(searchResult);
             foreach (ITrack track in m_album.Tracks)
             {
-                SearchResultsTrack searchResultsTrack2;
-                searchResultsTrack2 = (SearchResultsTrack)track;
+                SearchResultsTrack albumTrack;
+                albumTrack = (SearchResultsTrack)track;
                 // Album results can only attach to the track with sequence number 0; track results
                 // can only attach to numbered tracks.
-                if (isAlbumResult && searchResultsTrack2.SequenceNumber != 0)
+                if (isAlbumResult && albumTrack.SequenceNumber != 0)
                 {
                     continue;
                 }
-                if (!isAlbumResult && searchResultsTrack2.SequenceNumber == 0)
+                if (!isAlbumResult && albumTrack.SequenceNumber == 0)
                 {
                     continue;
                 }
                 // The result joins the first album track that matches the temporary track. If no
                 // track matches, the result is discarded.
-                if (FavIconHelper.AreEqual(searchResultsTrack, searchResultsTrack2))
+                if (FavIconHelper.AreEqual(searchResultsTrack, albumTrack))
                 {
-                    searchResult.Track = searchResultsTrack2;
-                    searchResultsTrack2.AddSearchResult(searchResult, m_tracksAndSearchResults);
+                    searchResult.Track = albumTrack;
+                    albumTrack.AddSearchResult(searchResult, m_tracksAndSearchResults);
                     break;
                 }
             }

@@ -14,9 +14,7 @@ namespace SearchMusic
     {
         protected override int CompareTracks(ITrack a, ITrack b)
         {
-            int num;
-            num = ((IComparable<ITrack>)a).CompareTo(b);
-            return num;
+            return a.CompareTo(b);
         }
     }
 

@@ -10,7 +10,6 @@ namespace SearchMusic
         /// <summary>
         /// The store's icon; empty while it is not available.
         /// </summary>
-        /// <remarks>The icon comes with the store; the store's stand-in (stubs) has none.</remarks>
         public static string GetFavIcon()
         {
             return String.Empty;

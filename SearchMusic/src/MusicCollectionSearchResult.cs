@@ -127,7 +127,7 @@ namespace SearchMusic
             normalizedTitle = normalizer.NormalizeTrackTitle(Artist, Title);
             // String.Compare with true ignores case, so "unknown" and "UNKNOWN" also trigger the
             // fallback.
-            if (String.Compare(normalizedTitle, "Unknown", true) == 0 && Title.Contains("Unknown") == false)
+            if (String.Compare(normalizedTitle, "Unknown", true) == 0 && !Title.Contains("Unknown"))
             {
                 // Filename is unknown => just take the original title
                 normalizedTitle = Title;
@@ -308,7 +308,7 @@ namespace SearchMusic
             get
             {
                 BitmapImage bitmapImage;
-                bitmapImage = default(BitmapImage);
+                bitmapImage = null;
                 return bitmapImage;
             }
         }
@@ -506,7 +506,7 @@ namespace SearchMusic
                 String displayString;
 
                 displayString = "";
-                if (showRating == true)
+                if (showRating)
                 {
                     // prepend rating info
                     displayString = "R" + Rating + " B" + Bitrate + " ";
@@ -514,7 +514,7 @@ namespace SearchMusic
 
                 // ToLower makes the "unknown" check case insensitive; the null check must come
                 // first because ToLower would throw on null.
-                if (String.IsNullOrEmpty(Artist) == false && !Artist.ToLower().Contains("unknown"))
+                if (!String.IsNullOrEmpty(Artist) && !Artist.ToLower().Contains("unknown"))
                 {
                     displayString += Artist + " - " + Title;
                 }
@@ -655,9 +655,7 @@ namespace SearchMusic
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool bool_;
-                bool_ = wished;
-                return bool_;
+                return wished;
             }
             set
             {
@@ -677,9 +675,7 @@ namespace SearchMusic
         {
             get
             {
-                ushort ushort_;
-                ushort_ = sequenceNumber;
-                return ushort_;
+                return sequenceNumber;
             }
             set
             {
@@ -695,9 +691,7 @@ namespace SearchMusic
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool bool_;
-                bool_ = isTrackInDB;
-                return bool_;
+                return isTrackInDB;
             }
             set
             {
@@ -734,15 +728,15 @@ namespace SearchMusic
             get
             {
                 String text;
-                String text2;
-                text2 = null;
-                if (sequenceNumber > 0 && String.IsNullOrEmpty(title) == false)
+                String sequenceText;
+                sequenceText = null;
+                if (sequenceNumber > 0 && !String.IsNullOrEmpty(title))
                 {
                     // Pads to at least two digits. Log10 only grows the width for larger numbers:
                     // 7 gives "07", 150 gives "150" (ceiling of log10(150) is 3), and 1000 gives
                     // "1000".
-                    text2 = sequenceNumber.ToString("D" + Math.Max(2, (int)Math.Ceiling(Math.Log10(sequenceNumber))));
-                    text = string.Format("{0} {1}", text2, title);
+                    sequenceText = sequenceNumber.ToString("D" + Math.Max(2, (int)Math.Ceiling(Math.Log10(sequenceNumber))));
+                    text = string.Format("{0} {1}", sequenceText, title);
                 }
                 else
                 {
@@ -763,18 +757,18 @@ namespace SearchMusic
         public sealed override String ToString()
         {
             String text;
-            String text2;
-            text2 = null;
-            if (sequenceNumber > 0 && String.IsNullOrEmpty(title) == false)
+            String sequenceText;
+            sequenceText = null;
+            if (sequenceNumber > 0 && !String.IsNullOrEmpty(title))
             {
-                text2 = sequenceNumber.ToString("D" + Math.Max(2, (int)Math.Ceiling(Math.Log10(sequenceNumber))));
-                if (String.IsNullOrEmpty(artist) == true)
+                sequenceText = sequenceNumber.ToString("D" + Math.Max(2, (int)Math.Ceiling(Math.Log10(sequenceNumber))));
+                if (String.IsNullOrEmpty(artist))
                 {
-                    text = string.Format("{0} {1}", text2, title);
+                    text = string.Format("{0} {1}", sequenceText, title);
                 }
                 else
                 {
-                    text = string.Format("{0} {1} - {2}", text2, artist, title);
+                    text = string.Format("{0} {1} - {2}", sequenceText, artist, title);
                 }
             }
             else if (String.IsNullOrEmpty(artist))
@@ -797,7 +791,7 @@ namespace SearchMusic
         /// </summary>
         public int CompareTo(ITrack obj)
         {
-            int num, num2;
+            int comparison, result;
             if (obj == null)
             {
                 throw new NullReferenceException();
@@ -806,22 +800,22 @@ namespace SearchMusic
             // by the comparisons below.
             if (this == obj)
             {
-                num2 = 0;
+                result = 0;
             }
             else
             {
-                num = string.Compare(artist, obj.Artist);
-                if (num == 0)
+                comparison = string.Compare(artist, obj.Artist);
+                if (comparison == 0)
                 {
-                    num = string.Compare(title, obj.Title);
-                    if (num == 0)
+                    comparison = string.Compare(title, obj.Title);
+                    if (comparison == 0)
                     {
-                        num = string.CompareOrdinal(this.artist + this.title, obj.Artist + obj.Title);
+                        comparison = string.CompareOrdinal(this.artist + this.title, obj.Artist + obj.Title);
                     }
                 }
-                num2 = num;
+                result = comparison;
             }
-            return num2;
+            return result;
         }
 
         #endregion
@@ -848,20 +842,10 @@ namespace SearchMusic
         {
             bool result;
             SearchResultsTrack searchResultsTrack;
-            searchResultsTrack = null;
             searchResultsTrack = (obj as SearchResultsTrack);
             if (searchResultsTrack != null)
             {
-                int num;
-                if (CompareTo(obj as ITrack) == 0)
-                {
-                    num = 1;
-                }
-                else
-                {
-                    num = 0;
-                }
-                result = (byte)num != 0;
+                result = CompareTo(obj as ITrack) == 0;
             }
             else
             {
@@ -1173,12 +1157,7 @@ namespace SearchMusic
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                byte result;
-                if (String.IsNullOrEmpty(PreviewURL) == false) result = 1;
-                else result = 0;
-                bool flag;
-                flag = ((byte)result != 0);
-                return flag;
+                return !String.IsNullOrEmpty(PreviewURL);
             }
         }
 
@@ -1187,7 +1166,7 @@ namespace SearchMusic
             get
             {
                 BitmapImage bitmapImage;
-                bitmapImage = default(BitmapImage);
+                bitmapImage = null;
                 return bitmapImage;
             }
         }
@@ -1392,7 +1371,7 @@ namespace SearchMusic
             }
             set
             {
-                if (String.IsNullOrEmpty(album) == true)
+                if (String.IsNullOrEmpty(album))
                 {
                     album = value;
                 }
@@ -1446,7 +1425,7 @@ namespace SearchMusic
         public void NormalizeTitle(TrackNameNormalizer normalizer)
         {
             normalizedTitle = normalizer.NormalizeTrackTitle(Artist, Title);
-            if (String.Compare(normalizedTitle, "Unknown", true) == 0 && Title.Contains("Unknown") == false)
+            if (String.Compare(normalizedTitle, "Unknown", true) == 0 && !Title.Contains("Unknown"))
             {
                 // Filename is unknown => just take the original title
                 normalizedTitle = Title;

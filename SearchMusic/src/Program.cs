@@ -156,7 +156,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
             this.UpdateAlbumsWishedState(artistSearchView.Albums, this.wishlistBL.RetrieveWishedAlbums());
         }
         // The search counts as prepared only while at least one album is shown.
-        isSearchPrepare = (artistSearchView.Albums.Count != 0 ? true : false);
+        isSearchPrepare = artistSearchView.Albums.Count != 0;
     }
 
     /// <summary>
@@ -296,7 +296,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
         {
             // The result is set before the native call so the completion handler can clear the
             // loading flag even when the call throws.
-            e.Result = (SearchResult)searchResult;
+            e.Result = searchResult;
             try
             {
                 this.searchMusicBusinessLogic.RetrieveExtraInfoAndPreview(searchResult.NativeResult);
@@ -311,14 +311,14 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
     private void RunWorkerCompleted_LoadExtraInfoAndPreview(object sender, RunWorkerCompletedEventArgs e)
     {
         SearchResult searchResult = null;
-        SearchResult dumpSearchResult = null;
+        SearchResult loadedSearchResult = null;
         searchResult = null;
         // The loading flag is cleared whether or not the worker failed, so the result can be
         // loaded again later.
-        dumpSearchResult = (SearchResult)e.Result;
-        if (dumpSearchResult != null)
+        loadedSearchResult = (SearchResult)e.Result;
+        if (loadedSearchResult != null)
         {
-            dumpSearchResult.IsExtraInfoLoading = false;
+            loadedSearchResult.IsExtraInfoLoading = false;
         }
         if (e.Error == null)
         {
@@ -432,12 +432,12 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
     {
         SearchResultsAlbum searchResultsAlbum = null;
         TracksRetriever tracksRetriever = null;
-        CoverRetriever cRetriever = null;
+        CoverRetriever coverRetriever = null;
 
         tracksRetriever = null;
         searchResultsAlbum = album as SearchResultsAlbum;
-        cRetriever = new CoverRetriever(searchResultsAlbum.CoverUrl, searchResultsAlbum.AmazonId, m_pTormeraManager);
-        searchResultsAlbum.RetrieveCover(cRetriever);
+        coverRetriever = new CoverRetriever(searchResultsAlbum.CoverUrl, searchResultsAlbum.AmazonId, m_pTormeraManager);
+        searchResultsAlbum.RetrieveCover(coverRetriever);
 
         tracksRetriever = new TracksRetriever(new MusicBrainzProperties(
                     this.searchMusicBusinessLogic.GetMusicBrainzWebServiceUrl(),
@@ -512,14 +512,14 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
     /// </summary>
     public virtual void RetrieveProposals(string text, int maxProposalsCount)
     {
-        SearchProposalItemInterface[] vSearchedAlbums = null;
+        SearchProposalItemInterface[] dbProposals = null;
         SearchProposalItemInterface[] vSearchedTracks = null;
         SearchProposalItemInterface[] youTubeItems = null;
         RtdbDbFacade dbFacade = null;
         FuzzyStringComparer nameComparer = null;
 
         dbFacade = null;
-        vSearchedAlbums = null;
+        dbProposals = null;
         youTubeItems = null;
         vSearchedTracks = null;
 
@@ -527,53 +527,53 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
         nameComparer = new FuzzyStringComparer(text);
         // Input that reduces to empty fuzzy text yields no proposals at all, not even the manual
         // ones, because the list was cleared above.
-        if (false == String.IsNullOrEmpty(nameComparer.FuzzyText))
+        if (!String.IsNullOrEmpty(nameComparer.FuzzyText))
         {
             using (dbFacade = new RtdbDbFacade(searchMusicBusinessLogic.GetRTDBFilePath()))
             {
-                vSearchedAlbums = dbFacade.GetFilterProposals(nameComparer.FuzzyText, (uint)maxProposalsCount);
+                dbProposals = dbFacade.GetFilterProposals(nameComparer.FuzzyText, (uint)maxProposalsCount);
                 youTubeItems = GetYouTubeItems(nameComparer.FuzzyText, maxProposalsCount);
 
                 // A manual artist proposal for the typed text is added unless the database already
                 // returned an artist with the same name, compared case-insensitively.
                 bool addManualProposal = true;
-                for (int i = 0; i < vSearchedAlbums.Length; ++i)
+                for (int i = 0; i < dbProposals.Length; ++i)
                 {
-                    if (vSearchedAlbums[i].Type == ProposalType.Artist)
+                    if (dbProposals[i].Type == ProposalType.Artist)
                     {
-                        if (String.Compare(text, vSearchedAlbums[i].Name, true) == 0)
+                        if (String.Compare(text, dbProposals[i].Name, true) == 0)
                             addManualProposal = false;
-                        this.searchProposals.Add(vSearchedAlbums[i]);
+                        this.searchProposals.Add(dbProposals[i]);
                     }
                 }
                 if (addManualProposal)
                     this.searchProposals.Add(new ArtistProposal(text));
 
-                for (int i = 0; i < vSearchedAlbums.Length; ++i)
+                for (int i = 0; i < dbProposals.Length; ++i)
                 {
-                    if (vSearchedAlbums[i].Type == ProposalType.Album)
+                    if (dbProposals[i].Type == ProposalType.Album)
                     {
-                        this.searchProposals.Add(vSearchedAlbums[i]);
+                        this.searchProposals.Add(dbProposals[i]);
                     }
                 }
 
                 // merge suggestions here
-                for (int i = 0; i < vSearchedAlbums.Length; i++)
+                for (int i = 0; i < dbProposals.Length; i++)
                 {
-                    if (vSearchedAlbums[i].Type == ProposalType.Track)
+                    if (dbProposals[i].Type == ProposalType.Track)
                     {
                         // Track proposals with the same identity are merged into one entry whose
                         // details join both detail texts with a comma, e.g. "Album A" and "Album
                         // B" become "Album A, Album B".
-                        int vIndex = searchProposals.IndexOf(vSearchedAlbums[i]);
+                        int vIndex = searchProposals.IndexOf(dbProposals[i]);
                         if (vIndex == -1)
                         {
-                            this.searchProposals.Add(vSearchedAlbums[i]);
+                            this.searchProposals.Add(dbProposals[i]);
                         }
                         else
                         {
-                            searchProposals[vIndex] = new TrackProposal(vSearchedAlbums[i].Name,
-                                                                    searchProposals[vIndex].Details + ", " + vSearchedAlbums[i].Details);
+                            searchProposals[vIndex] = new TrackProposal(dbProposals[i].Name,
+                                                                    searchProposals[vIndex].Details + ", " + dbProposals[i].Details);
                         }
                     }
                 }
@@ -804,15 +804,15 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
                 album = (IAlbum)albumEnum.Current;
                 // Once the batch is adding, albums that are already wished are skipped so they are
                 // not added a second time.
-                if (album.IsWished == true && newWishSet == true)
+                if (album.IsWished && newWishSet)
                     continue;
 
                 // The album's current wish state decides the direction: the first album that is
                 // not wished switches the batch to "add" and discards any removals collected so
                 // far, so a mixed selection always ends up adding only the unwished albums.
-                if ((newWishSet ? 1 : 0) != (album.IsWished ? 0 : 1))
+                if (newWishSet == album.IsWished)
                 {
-                    newWishSet = (newWishSet ? false : true);
+                    newWishSet = !newWishSet;
                     albumWishes.Clear();
                 }
 
@@ -834,7 +834,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
                 }
             }
         }
-        if (newWishSet == true)
+        if (newWishSet)
         {
             this.wishlistBL.AddAlbumsToWishlist(albumWishes);
         }
@@ -856,22 +856,22 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
             while (trackEnum.MoveNext())
             {
                 track = (ITrack)trackEnum.Current;
-                if (track.IsWished == true && newWishSet == true)
+                if (track.IsWished && newWishSet)
                     continue;
 
                 // Same rule as for albums: one unwished track turns the whole batch into an add
                 // and drops the removals gathered before it; if every track is wished, all of them
                 // are removed.
-                if ((newWishSet ? 1 : 0) != (track.IsWished ? 0 : 1))
+                if (newWishSet == track.IsWished)
                 {
-                    newWishSet = (newWishSet ? false : true);
+                    newWishSet = !newWishSet;
                     wishes.Clear();
                 }
 
                 wishes.Add(new TrackWish(track.Artist, track.Title));
             }
         }
-        if (newWishSet == true)
+        if (newWishSet)
         {
             this.wishlistBL.AddTracksToWishlist(wishes);
         }
@@ -904,7 +904,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
     {
         get
         {
-            bool result = (SearchMode.None != this.SearchingMode) ? true : false;
+            bool result = SearchMode.None != this.SearchingMode;
             return result;
         }
     }
@@ -913,7 +913,7 @@ partial class SearchMusicDataModel : BindableObject, ISearchMusicDataModel, IDis
     {
         get
         {
-            bool result = this.SearchingMode != SearchMode.None ? true : false;
+            bool result = this.SearchingMode != SearchMode.None;
             return result;
         }
     }

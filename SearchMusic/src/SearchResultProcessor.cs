@@ -139,7 +139,7 @@ namespace SearchMusic
 
             foreach (SearchResultsTrack t in tracks)
             {
-                track = (SearchResultsTrack)t;
+                track = t;
                 track.IsWished = WishlistMatching.IsWished(track, trackWishes);
             }
         }
